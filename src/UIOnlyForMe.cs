@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+
+public class UIOnlyForMe : NetworkBehaviour {
+
+    public GameObject cashUI;
+    public GameObject hpUI;
+    public GameObject runUI;
+    public bool on = true;
+    
+    void Start () {
+		   
+	}
+	
+	void Update ()
+    {
+        if (!isLocalPlayer)
+        {
+            Destroy(this);
+        }
+        
+    }
+    
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class landingnode3 : MonoBehaviour
+{
+
+    public static Transform[] points;
+
+    void Awake()
+    {
+        points = new Transform[transform.childCount];
+        for (int i = 0; i < points.Length; i++)
+        {
+            points[i] = transform.GetChild(i);
+        }
+    }
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class notmycamera : NetworkBehaviour
+{
+
+
+
+    void Update()
+    {
+
+
+
+    }
+
+
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class particleDestroy : MonoBehaviour
+{
+
+
+
+	void Start ()
+	{
+		Destroy (gameObject, 4f);
+	}
+	
+	void Update ()
+	{
+
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.Networking.Types;
+using UnityEngine.Networking;
+
+public class player1start : MonoBehaviour
+{
+    Buildmanager buildmanager;
+
+	void Awake ()
+	{
+        buildmanager = Buildmanager.instance;
+	}
+	
+	void Start ()
+	{
+        buildmanager = Buildmanager.instance;
+    }
+	
+	void Update ()
+	{
+        if (buildmanager.IAmPlayer == 2)
+        {
+            Destroy(gameObject, 5f);
+        }
+
+	}
+
+
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class player2start : MonoBehaviour
+{
+	Buildmanager buildmanager;
+
+	void Awake ()
+	{
+		buildmanager = Buildmanager.instance;
+	}
+	
+	void Start ()
+	{
+		buildmanager = Buildmanager.instance;
+	}
+
+	 void Update ()
+	{
+		if(buildmanager.IAmPlayer == 1)
+		{
+			Destroy(gameObject,5f);
+		}
+
+	}
+
+
+}

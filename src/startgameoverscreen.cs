@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class startgameoverscreen : MonoBehaviour {
+
+	Buildmanager buildmanager;
+
+	public GameObject gameoverUI;
+	public bool gameover;
+	public bool gameended;
+	public Text whowon;
+	public string teamWhowon;
+	public GameObject fireworks2;
+	public float timer = 12f;
+
+
+	// Use this for initialization
+	void Awake () {
+
+		buildmanager = Buildmanager.instance;
+	}
+
+	void Start () {
+		gameover = false;
+		gameended = false;
+	}
+
+	void OnTriggerEnter(Collider other){
+	
+		if (other.tag == "player2target") {
+			startfireworks ();
+			buildmanager.whoWonTheGame = 2;
+			gameover = true;
+		}
+	}
+
+	public void Update(){
+		if(gameended){
+			return;
+		}
+		if (gameover) {
+		
+			timer -= Time.deltaTime;
+		}
+
+		if(timer <= 0f){
+			EndGame ();
+		}
+	}
+
+	public void EndGame(){
+		whowon.text = teamWhowon;
+		gameoverUI.SetActive (true);
+		gameended = true;
+	
+	}
+
+	public void startfireworks(){
+	
+		GameObject Fireworks = Instantiate (fireworks2, transform.position, Quaternion.Euler(-90f, 0f, 0f)) as GameObject;
+
+	}
+}
