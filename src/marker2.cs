@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public class marker2 : MonoBehaviour {
+    public static Transform[] points;
+
+    private void Awake()
+    {
+        points = new Transform[transform.childCount];
+        for(int i=0; i < points.Length; i++)
+        {
+            points[i] = transform.GetChild(i);
+        }
+    }
+}
