@@ -17,7 +17,7 @@ public class NetworkLobbyHook : Prototype.NetworkLobby.LobbyHook
     public override void OnLobbyServerSceneLoadedForPlayer(NetworkManager manager, GameObject lobbyPlayer, GameObject gamePlayer)
     {        LobbyPlayer lobby = lobbyPlayer.GetComponent<LobbyPlayer>();
         playercolorChange player = gamePlayer.GetComponent<playercolorChange>();
-        player.Networkcolor = lobby.playerColor;
+        player.color = lobby.playerColor;
 
     }
 

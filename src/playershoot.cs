@@ -266,11 +266,11 @@ public class playershoot : NetworkBehaviour {
 	public void CmdFire2(){
 
 		if (player == 1 || player == 3) {
-			buildmanager.Networkrocketammo = buildmanager.rocketammo - 1;
+			buildmanager.rocketammo = buildmanager.rocketammo - 1;
 		}
 
 		if (player == 2 || player == 4) {
-			buildmanager.Networkrocketammo2 = buildmanager.rocketammo2 - 1;
+			buildmanager.rocketammo2 = buildmanager.rocketammo2 - 1;
 		}
 
 
