@@ -259,7 +259,7 @@ public class playercontrols : NetworkBehaviour {
 			}
 
 			if (player == 2 || player == 4) {
-				if (other.tag == "p1baseblosck") {
+				if (other.tag == "p1baseblock") {
 					enemytankstats Enemytankstats = transform.GetComponent<enemytankstats> ();
 					if (Enemytankstats != null) {
 						Enemytankstats.takeDamage (killme);
