@@ -34,6 +34,16 @@ public abstract class Scene : IDisposable
         return g;
     }
 
+    // a prefab tagged with its name, so that its clones can be counted
+    protected static GameObject Prefab(string tag)
+    {
+        GameObject p = Host.Prefab(tag);
+        p.tag = tag;
+        return p;
+    }
+
+    protected static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
+
     protected static Text Text() { return Obj("text").AddComponent<Text>(); }
 
     // a player of the given lobby colour, the local one unless said otherwise
@@ -61,5 +71,37 @@ public abstract class Scene : IDisposable
         pc.cashUI = Obj("cashUI");
         pc.turretcosttextUI = Obj("turretcost");
         return pc;
+    }
+
+    // CarSpawner with every unit's prefab and start point, as the match scene holds it
+    protected CarSpawner Spawner()
+    {
+        bm.player1TankPrefab = Prefab("tank1");
+        bm.Player2TankPrefab = Prefab("tank2");
+        bm.player1ScoutPrefab = Prefab("scout1");
+        bm.player2ScoutPrefab = Prefab("scout2");
+        bm.chopper1 = Prefab("chopper1");
+        bm.chopper2 = Prefab("chopper2");
+        bm.nuke1 = Prefab("nuke1");
+        bm.nuke2 = Prefab("nuke2");
+        bm.jet1 = Prefab("jet1");
+        bm.jet2 = Prefab("jet2");
+        bm.juggernaut = Prefab("jugger1");
+        bm.juggernaut2 = Prefab("jugger2");
+        bm.turret2 = Prefab("turret2");
+        bm.player1StartPostank = Obj("p1tankstart", at: new Vector3(0, 0, 10)).transform;
+        bm.player1StartPoschopper = Obj("p1chopperstart", at: new Vector3(0, 5, 10)).transform;
+        bm.player2StartPoschopper = Obj("p2chopperstart", at: new Vector3(0, 5, 90)).transform;
+        bm.player1StartNuke = Obj("p1nukestart", at: new Vector3(0, 9, 10)).transform;
+        bm.player2StartNuke = Obj("p2nukestart", at: new Vector3(0, 9, 90)).transform;
+        Obj("block2", "turretblock2", new Vector3(5, 0, 80));
+        CarSpawner cs = Obj("CarSpawner").AddComponent<CarSpawner>();
+        cs.Startposition = Obj("p2tankstart", at: new Vector3(0, 0, 90)).transform;
+        cs.annihilatorplayer1 = Prefab("anni1");
+        cs.Player2annihilator = Prefab("anni2");
+        cs.SpawnFlash = Prefab("flash");
+        cs.airport1 = Obj("airport1", at: new Vector3(20, 0, 10)).transform;
+        cs.airport2 = Obj("airport2", at: new Vector3(20, 0, 90)).transform;
+        return cs;
     }
 }
