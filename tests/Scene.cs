@@ -104,4 +104,27 @@ public abstract class Scene : IDisposable
         cs.airport2 = Obj("airport2", at: new Vector3(20, 0, 90)).transform;
         return cs;
     }
+
+    // a path object whose children are its points, in order
+    protected static void Points<T>(params Vector3[] at) where T : Component
+    {
+        GameObject g = Obj(typeof(T).Name);
+        foreach (Vector3 p in at)
+            Obj("point", at: p, parent: g.transform);
+        g.AddComponent<T>();
+    }
+
+    // something that can be hit and hurt
+    protected static enemytankstats Target(string tag, Vector3 at)
+    {
+        GameObject t = Obj("target", tag, at);
+        t.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+        return t.AddComponent<enemytankstats>();
+    }
+
+    // a unit's part, a child of it
+    protected static Transform Part(GameObject unit, string name = "part")
+    {
+        return Obj(name, at: unit.transform.position, parent: unit.transform).transform;
+    }
 }
