@@ -18,7 +18,7 @@ public class player1start : MonoBehaviour
 	
 	void Update ()
 	{
-        if (buildmanager.IAmPlayer == 2)
+        if (buildmanager.ImOnTeam == 2)
         {
             Destroy(gameObject, 5f);
         }

@@ -16,7 +16,7 @@ public class player2start : MonoBehaviour
 
 	 void Update ()
 	{
-		if(buildmanager.IAmPlayer == 1)
+		if(buildmanager.ImOnTeam == 1)
 		{
 			Destroy(gameObject,5f);
 		}
