@@ -1,6 +1,8 @@
 // The scene helper: each test starts from an empty scene in host mode, with no Buildmanager left over,
 // and builds the objects that its job needs, as the Inspector would set them.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using EngineHost;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,6 +14,10 @@ public abstract class Scene : IDisposable
 {
     protected Buildmanager bm;
 
+    protected readonly List<string> logs = new List<string>();
+
+    void Log(string condition, string stackTrace, LogType type) { logs.Add(condition); }
+
     protected Scene()
     {
         Host.Reset();
@@ -19,11 +25,29 @@ public abstract class Scene : IDisposable
         getmyscore.instance = null;
         EasySteamLeaderboard.EasySteamLeaderboards.boards.Clear();
         Host.StartHost();
+        Application.logMessageReceived += Log;
         bm = Obj("Buildmanager").AddComponent<Buildmanager>();
     }
 
     // no script threw during the test's frames
-    public void Dispose() { Assert.Empty(Host.Errors); }
+    public void Dispose()
+    {
+        Application.logMessageReceived -= Log;
+        Assert.Empty(Host.Errors);
+    }
+
+    // a private field that the Inspector sets ([SerializeField])
+    protected static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    protected static GameObject Off(string name)
+    {
+        GameObject g = Obj(name);
+        g.SetActive(false);
+        return g;
+    }
 
     protected static GameObject Obj(string name, string tag = "Untagged", Vector3 at = default(Vector3), Transform parent = null)
     {
@@ -126,5 +150,63 @@ public abstract class Scene : IDisposable
     protected static Transform Part(GameObject unit, string name = "part")
     {
         return Obj(name, at: unit.transform.position, parent: unit.transform).transform;
+    }
+
+    // enemytankstats with the local player's hit effects and its team starts
+    protected static enemytankstats Health(GameObject player)
+    {
+        enemytankstats e = player.AddComponent<enemytankstats>();
+        e.DamageUI = Off("damage");
+        e.glassUI1 = Off("glass1");
+        e.glassUI2 = Off("glass2");
+        e.glassUI3 = Off("glass3");
+        e.glassUI4 = Off("glass4");
+        whatcolorami w = player.GetComponent<whatcolorami>();
+        e.start1 = w.start1;
+        e.start2 = w.start2;
+        e.start3 = w.start3;
+        e.start4 = w.start4;
+        return e;
+    }
+
+    // the player's movement and cameras, with its HUD
+    protected static testmovement Movement(GameObject player)
+    {
+        Obj("camera", "MainCamera").AddComponent<Camera>();
+        player.AddComponent<Rigidbody>();
+        Health(player);
+        testmovement m = player.AddComponent<testmovement>();
+        Set(m, "cameraHeight", 2f);
+        Set(m, "cameraDistance", 5f);
+        m.playercam = Part(player, "playercam");
+        m.body = Part(player, "body").gameObject;
+        m.legsRotate = Part(player, "legs");
+        m.mapcam = Obj("mapcam", at: new Vector3(0, 50, 0)).transform;
+        m.BuildUI = Off("build");
+        m.escUI = Off("esc");
+        m.hpbar = Obj("hpbar").AddComponent<Image>();
+        m.RunBar = Obj("runbar").AddComponent<Image>();
+        m.hpUI = Off("hpUI");
+        m.runUI = Off("runUI");
+        m.rocketammoUI = Off("rocketUI");
+        m.suitUI = Off("suit");
+        return m;
+    }
+
+    // playershoot on a moving player, with its shots and effects
+    protected playershoot Shooter(GameObject player)
+    {
+        testmovement m = Movement(player);
+        bm.playerMuzzlePrefab = Prefab("muzzle");
+        playershoot s = player.AddComponent<playershoot>();
+        s.BuildUI = m.BuildUI;
+        s.escUI = m.escUI;
+        s.gunbarel = s.gunbarel3 = Part(player, "gun");
+        s.gunshot1refrence = Prefab("shot");
+        s.shot1upgrade = Prefab("shotup");
+        s.impactEffectRefrence = Prefab("impact");
+        s.rocketshot1 = Prefab("rocket");
+        s.ammoamount = Text();
+        return s;
     }
 }
