@@ -164,7 +164,7 @@ public class EndTests : Scene
         Host.Step();
         Assert.Contains("Failed fetching info", logs);
         Board(25);
-        screen = Object.Instantiate(screen.gameObject).GetComponent<findleaderrboard>();
+        screen = Object.Instantiate(screen.gameObject, Vector3.zero, Quaternion.identity).GetComponent<findleaderrboard>();
         Host.Step();
         Assert.StartsWith("#1\n#2\n", screen.rank.text);
         Assert.EndsWith("#20\n", screen.rank.text);

@@ -24,12 +24,6 @@ namespace UnityEngine
 
         internal Object CloneFields() { return (Object)MemberwiseClone(); }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject g = original as GameObject;
-            return Instantiate(original, g ? g.transform.position : Vector3.zero, g ? g.transform.rotation : Quaternion.identity);
-        }
-
         // Clones the whole hierarchy; references inside it point at the clone. Then places it and runs Awake.
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -71,8 +65,6 @@ namespace UnityEngine
         bool active = true;
         string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, new Transform()) { }
 
         internal GameObject(string name, Transform t)
@@ -84,7 +76,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public string tag { get { return objectTag; } set { objectTag = value; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -178,7 +169,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public bool CompareTag(string tag) { return owner.CompareTag(tag); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 
         // engine state that a clone must not share with its original
@@ -202,7 +192,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -231,8 +221,6 @@ namespace UnityEngine
         internal Vector3 localPos;
         internal Quaternion localRot = Quaternion.identity;
 
-        public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
         public Vector3 position
@@ -248,7 +236,7 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentT; } set { SetParent(value); } }
-        public Transform root { get { return parentT == null ? this : parentT.root; } }
+        internal Transform root { get { return parentT == null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 

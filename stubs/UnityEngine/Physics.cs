@@ -17,7 +17,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
 
         // distance along a unit ray to its entry, or false when it misses or starts inside
         internal virtual bool Hit(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
@@ -31,7 +30,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 center;
-        public Vector3 size = Vector3.one;
+        public Vector3 size = new Vector3(1f, 1f, 1f);
 
         internal override bool Hit(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
         {
