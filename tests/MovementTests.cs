@@ -75,11 +75,7 @@ public class MovementTests : Scene
     public void OlderRigMovesAndTurnsWithItsOwnKeys()
     {
         GameObject p = Player(Color.blue);
-        Obj("camera", "MainCamera").AddComponent<Camera>();
-        p.AddComponent<Rigidbody>();
-        playercameraswitch rig = p.AddComponent<playercameraswitch>();
-        rig.playercam = Part(p);
-        rig.body = Part(p, "body").gameObject;
+        playercameraswitch rig = Rig(p);
         rig.BuildUI = Off("build");
         rig.mapcam = Obj("mapcam", at: new Vector3(0, 50, 0)).transform;
         Host.Step();

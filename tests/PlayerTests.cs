@@ -73,12 +73,8 @@ public class PlayerTests : Scene
     public void OlderRigFiresThroughItsCommandsWithItsLaserSound()
     {
         GameObject p = Player(Color.blue);
-        Obj("camera", "MainCamera").AddComponent<Camera>();
-        p.AddComponent<Rigidbody>();
-        AudioSource sound = p.AddComponent<AudioSource>();
-        playercameraswitch rig = p.AddComponent<playercameraswitch>();
-        rig.playercam = rig.gunbarel = Part(p);
-        rig.body = Part(p, "body").gameObject;
+        playercameraswitch rig = Rig(p);
+        AudioSource sound = p.GetComponent<AudioSource>();
         rig.gunshot1refrence = Prefab("shot");
         rig.impactEffectRefrence = Prefab("impact");
         bm.playerMuzzlePrefab = Prefab("muzzle");

@@ -209,4 +209,16 @@ public abstract class Scene : IDisposable
         s.ammoamount = Text();
         return s;
     }
+
+    // the older player rig
+    protected static playercameraswitch Rig(GameObject player)
+    {
+        Obj("camera", "MainCamera").AddComponent<Camera>();
+        player.AddComponent<Rigidbody>();
+        player.AddComponent<AudioSource>();
+        playercameraswitch rig = player.AddComponent<playercameraswitch>();
+        rig.playercam = rig.gunbarel = Part(player);
+        rig.body = Part(player, "body").gameObject;
+        return rig;
+    }
 }
