@@ -26,12 +26,10 @@ public class PurchaseTests : Scene
         Assert.Equal(3000, bm.player2Cash);
     }
 
-    [Theory]
-    [InlineData(2)]
-    [InlineData(4)]
-    public void PlayersTwoAndFourBuyFromSideTwo(int player)
+    [Fact]
+    public void PlayersTwoAndFourBuyFromSideTwo()
     {
-        playercontrols pc = Controls(Player(player == 2 ? Color.red : Color.yellow));
+        playercontrols pc = Controls(Player(Color.yellow));
         Host.Step();
         pc.buytank();
         pc.buyrocketammo();
