@@ -218,10 +218,8 @@ static class Program
             + ", choppers " + gameover.sh1.text + "-" + gameover.sh2.text + ", annihilators " + gameover.sa1.text + "-" + gameover.sa2.text + ", jets " + gameover.SJ1.text + "-" + gameover.SJ2.text);
         EasySteamLeaderboards.Instance.GetLeaderboard("Ranked", (result) =>
         {
-            if (result.resultCode == ESL_ResultCode.Success && result.LocalEntry != null)
-                Console.WriteLine("  ranked score uploaded to \"Ranked\": " + result.LocalEntry.PlayerName + " " + result.LocalEntry.Score + (bm.whoWonTheGame == 1 ? " (a win)" : " (a loss)"));
-            else
-                Console.WriteLine("  no ranked score was uploaded");
+            Console.WriteLine("  ranked match: " + bm.ranked + "; the \"Ranked\" board holds " + (result.LocalEntry != null
+                ? result.LocalEntry.PlayerName + " " + result.LocalEntry.Score : "no score"));
         }, 1, 1);
     }
 }

@@ -179,7 +179,7 @@ public class Buildmanager : NetworkBehaviour
     public int team2;
     public int myscore;
     public int healthForHost;
-    public int myhighscore; //this doesnt actually do anything
+    public int myhighscore;
     public int changescore;
     public int ImOnTeam;
 

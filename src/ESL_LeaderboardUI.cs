@@ -1,7 +1,8 @@
 /*
- * The leaderboard screen. While enabled it listens to ESL_LeaderboardFilterSelector; on a filter it
- * fetches its board and fills its rows in rank order, Global from rank 1 and AroundUser centred on
- * the user's own rank, and puts the user's own entry in myScoreEntry.
+ * The leaderboard screen. When it opens it shows the Global filter; while enabled it listens to
+ * ESL_LeaderboardFilterSelector. On a filter it fetches its board and fills its rows in rank order,
+ * Global from rank 1 and AroundUser centred on the user's own rank, and puts the user's own entry in
+ * myScoreEntry.
  */
 using UnityEngine;
 using EasySteamLeaderboard;
@@ -17,6 +18,7 @@ public class ESL_LeaderboardUI : MonoBehaviour
     void OnEnable()
     {
         ESL_LeaderboardFilterSelector.onFilterSelected += OnFilterSelected;
+        OnFilterSelected(LeaderboardFilter.Global);
     }
 
     void OnDisable()

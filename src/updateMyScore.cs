@@ -28,18 +28,20 @@ public class updateMyScore : NetworkBehaviour {
 
 		if (buildmanager.changescore == 1) {
 
-			score ();
+			if (buildmanager.ranked)
+				score ();
 			buildmanager.changescore = 2;
 		}
 
 
 		if (buildmanager.changescore == 5) {
 
-			scoredown ();
+			if (buildmanager.ranked)
+				scoredown ();
 			buildmanager.changescore = 2;
 		}
 
-		nscore = buildmanager.myhighscore + 5;
+		nscore = buildmanager.myhighscore;
 		dscore = nscore - 8;
 	}
 

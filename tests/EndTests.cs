@@ -103,20 +103,32 @@ public class EndTests : Scene
     }
 
     [Fact]
-    public void LocalPlayerUploadsItsScorePlus5ForAWinAnd3LessForALossOnce()
+    public void OnlyARankedMatchUploadsTheShownScorePlus5ForAWinAnd3LessForALoss()
     {
-        updateMyScore mine = Player(Color.blue).AddComponent<updateMyScore>();
+        string me = Steamworks.SteamFriends.GetPersonaName();
+        EasySteamLeaderboards.boards["Ranked"] = new System.Collections.Generic.Dictionary<string, int> { [me] = 10 };
+        GameObject panel = Off("myrank");
+        ESL_LeaderboardUI myRank = panel.AddComponent<ESL_LeaderboardUI>();
+        myRank.entries = new ESL_LeaderboardEntryUI[0];
+        myRank.myScoreEntry = Row();
+        Player(Color.blue).AddComponent<updateMyScore>();
         Player(Color.red, local: false).AddComponent<updateMyScore>();
-        bm.myhighscore = 100;
-        Host.Step();
-        bm.changescore = 1;
-        Host.Step();
-        Assert.Equal(105, EasySteamLeaderboards.boards["Ranked"][Steamworks.SteamFriends.GetPersonaName()]);
-        Assert.Equal(2, bm.changescore);
-        bm.changescore = 5;
-        Host.Step();
-        Assert.Equal(97, EasySteamLeaderboards.boards["Ranked"][Steamworks.SteamFriends.GetPersonaName()]);
-        Assert.Contains("uploaded score to steam", logs);
+        int[] changescores = { 1, 1, 5 }, onTheBoard = { 10, 15, 12 };
+        for (int match = 0; match < 3; match++)
+        {
+            if (match == 1)
+            {
+                Obj("me", "rankPlayer");
+                Obj("other", "rankPlayer");
+            }
+            panel.SetActive(true);
+            Host.Step();
+            bm.changescore = changescores[match];
+            Host.Step();
+            panel.SetActive(false);
+            Assert.Equal(onTheBoard[match], EasySteamLeaderboards.boards["Ranked"][me]);
+            Assert.Equal(2, bm.changescore);
+        }
         Assert.Equal(2, logs.FindAll(l => l == "uploaded score to steam").Count);
     }
 
@@ -177,22 +189,23 @@ public class EndTests : Scene
     }
 
     [Fact]
-    public void FilterButtonsFillTheRowsFromRankOneOrAroundTheUserAndTheOwnRow()
+    public void TheScreenOpensOnRankOneAndFilterButtonsFillTheRowsFromRankOneOrAroundTheUser()
     {
         Board(20);
         EasySteamLeaderboards.boards["Ranked"][Steamworks.SteamFriends.GetPersonaName()] = 979;
-        ESL_LeaderboardUI board = Obj("board").AddComponent<ESL_LeaderboardUI>();
+        GameObject screen = Off("board");
+        ESL_LeaderboardUI board = screen.AddComponent<ESL_LeaderboardUI>();
         board.entries = new[] { Row(), Row(), Row() };
         board.myScoreEntry = Row();
         ESL_LeaderboardFilterSelector global = Obj("global").AddComponent<ESL_LeaderboardFilterSelector>();
         ESL_LeaderboardFilterSelector around = Obj("around").AddComponent<ESL_LeaderboardFilterSelector>();
         around.filterType = ESL_LeaderboardUI.LeaderboardFilter.AroundUser;
-        global.OnFilterSelected();
+        screen.SetActive(true);
         Assert.Equal(new[] { "1", "2", "3" }, System.Array.ConvertAll(board.entries, e => e.RankText.text));
-        around.OnFilterSelected();
-        Assert.Equal(new[] { "10", "11", "12" }, System.Array.ConvertAll(board.entries, e => e.RankText.text));
         Assert.Equal("11", board.myScoreEntry.RankText.text);
         Assert.Equal("979", board.myScoreEntry.ScoreText.text);
+        around.OnFilterSelected();
+        Assert.Equal(new[] { "10", "11", "12" }, System.Array.ConvertAll(board.entries, e => e.RankText.text));
         Board(2);
         global.OnFilterSelected();
         Assert.Equal(new[] { "1", "2", "-" }, System.Array.ConvertAll(board.entries, e => e.RankText.text));
