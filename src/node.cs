@@ -60,12 +60,11 @@ public class node : NetworkBehaviour
             Debug.Log("cant build here");
             return;
         }
+        CmdSpawnBuilding();
     }
 
     public void OnMouseEnter()
     {
-        CmdSpawnBuilding();
-
         if (EventSystem.current.IsPointerOverGameObject())
             return;
         if (buildmanager.GetBuildingToBuild() == null)

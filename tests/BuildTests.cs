@@ -1,6 +1,7 @@
 using EngineHost;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 public class BuildTests : Scene
@@ -173,29 +174,39 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void NodeHoverBuildsTheSelectedBuildingAndTintsUnlessOverTheUi()
+    public void NodeClickBuildsTheSelectedBuildingOnceAndHoverOnlyTintsUnlessOverTheUi()
     {
         Obj("events").AddComponent<EventSystem>();
         bm.housePrefab = Prefab("house");
-        Obj("shop").AddComponent<shop>().PurchaseHouse();
-        Assert.Equal(bm.housePrefab, bm.GetBuildingToBuild());
-        GameObject n = Obj("node", at: new Vector3(4, 0, 4));
-        n.AddComponent<MeshRenderer>().material.color = Color.grey;
-        node nd = n.AddComponent<node>();
-        nd.hovercolor = Color.yellow;
-        nd.positionOffset = Vector3.up;
+        Button buyHouse = Obj("buyhouse").AddComponent<Button>();
+        buyHouse.onClick.AddListener(Obj("shop").AddComponent<shop>().PurchaseHouse);
+        GameObject[] nodes = { Obj("node", at: new Vector3(4, 0, 4)), Obj("node", at: new Vector3(8, 0, 4)) };
+        foreach (GameObject n in nodes)
+        {
+            n.AddComponent<MeshRenderer>().material.color = Color.grey;
+            node nd = n.AddComponent<node>();
+            nd.hovercolor = Color.yellow;
+            nd.positionOffset = Vector3.up;
+        }
         Host.Step();
-        n.SendMessage("OnMouseEnter");
-        Assert.Equal(new Vector3(4, 1, 4), GameObject.FindGameObjectWithTag("house").transform.position);
-        Assert.Equal(Color.yellow, n.GetComponent<Renderer>().material.color);
-        n.SendMessage("OnMouseExit");
+        nodes[0].SendMessage("OnMouseEnter");
+        nodes[0].SendMessage("OnMouseDown");
+        Assert.Equal(Color.grey, nodes[0].GetComponent<Renderer>().material.color);
+        buyHouse.onClick.Invoke();
         Host.PointerOverUI(true);
-        n.SendMessage("OnMouseEnter");
-        n.SendMessage("OnMouseDown");
-        Assert.Equal(Color.grey, n.GetComponent<Renderer>().material.color);
+        nodes[0].SendMessage("OnMouseEnter");
+        nodes[0].SendMessage("OnMouseDown");
+        Assert.Equal(Color.grey, nodes[0].GetComponent<Renderer>().material.color);
         Host.PointerOverUI(false);
-        bm.SetBuildingtToBuild(null);
-        n.SendMessage("OnMouseDown");
-        Assert.Equal(2, Count("house"));
+        nodes[0].SendMessage("OnMouseEnter");
+        Assert.Equal(Color.yellow, nodes[0].GetComponent<Renderer>().material.color);
+        Assert.Equal(0, Count("house"));
+        nodes[0].SendMessage("OnMouseExit");
+        Assert.Equal(Color.grey, nodes[0].GetComponent<Renderer>().material.color);
+        foreach (GameObject n in nodes)
+            n.SendMessage("OnMouseDown");
+        nodes[0].SendMessage("OnMouseDown");
+        Assert.Equal(new[] { new Vector3(4, 1, 4), new Vector3(8, 1, 4) }, System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("house"), h => h.transform.position));
+        Assert.Contains("cant build here", logs);
     }
 }
