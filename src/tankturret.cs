@@ -51,6 +51,10 @@ public class tankturret : MonoBehaviour {
 		{
 			target = nearestEnemy.transform;
 		}
+		else
+		{
+			target = null;
+		}
 		
 	}
 	
@@ -83,6 +87,10 @@ public class tankturret : MonoBehaviour {
 		
 		if (bullet != null) {
 			bullet.seek (target);
+		}
+		tankbullet shell = bulletGO.GetComponent<tankbullet> ();
+		if (shell != null) {
+			shell.seek (target);
 		}
 		
 	}

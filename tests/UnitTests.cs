@@ -257,21 +257,23 @@ public class UnitTests : Scene
     }
 
     [Fact]
-    public void TankBulletDamagesAPlayerTurretWhichGoesAtZero()
+    public void TankTurretShellsHurtAPlayerTurretInRangeUntilItGoes()
     {
-        GameObject turret = Obj("turret", at: new Vector3(0, 0, 2));
+        GameObject tank = Obj("tank");
+        tankturret t = tank.AddComponent<tankturret>();
+        t.partToRotate = t.firepoint = Part(tank);
+        t.bulletprefab = Prefab("shell");
+        t.bulletprefab.AddComponent<tankbullet>().impactEffect = Prefab("impact");
+        GameObject turret = Obj("turret", "turret", new Vector3(0, 0, 2));
         playerturretstats stats = turret.AddComponent<playerturretstats>();
-        stats.health = 30;
-        GameObject bullet = Obj("bullet");
-        tankbullet b = bullet.AddComponent<tankbullet>();
-        b.impactEffect = Prefab("impact");
-        b.seek(turret.transform);
-        Host.Run(0.3f);
+        stats.health = 50;
+        Host.Run(1.5f);
         Assert.Equal(10, stats.health);
-        Assert.False(bullet);
-        Obj("bullet").AddComponent<tankbullet>().impactEffect = Prefab("impact");
-        Object.FindObjectOfType<tankbullet>().seek(turret.transform);
-        Host.Run(0.3f);
+        turret.transform.position = new Vector3(0, 0, 40);
+        Host.Run(2f);
+        Assert.Equal(0, Count("shell"));
+        turret.transform.position = new Vector3(0, 0, 2);
+        Host.Run(1f);
         Assert.False(turret);
     }
 }
