@@ -18,7 +18,7 @@ public class player1start : MonoBehaviour
 	
 	void Update ()
 	{
-        if (buildmanager.ImOnTeam == 2)
+        if (buildmanager.ImOnTeam == 2 || buildmanager.ImOnTeam == 4)
         {
             Destroy(gameObject, 5f);
         }

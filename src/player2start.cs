@@ -16,7 +16,7 @@ public class player2start : MonoBehaviour
 
 	 void Update ()
 	{
-		if(buildmanager.ImOnTeam == 1)
+		if(buildmanager.ImOnTeam == 1 || buildmanager.ImOnTeam == 3)
 		{
 			Destroy(gameObject,5f);
 		}

@@ -66,7 +66,7 @@ public class ColourTests : Scene
         marker1.AddComponent<player1start>();
         GameObject marker2 = Obj("p2start");
         marker2.AddComponent<player2start>();
-        Movement(Player(Color.red));
+        Movement(Player(Color.yellow));
         Host.Run(4.9f);
         Assert.True(marker1);
         Host.Run(0.2f);
