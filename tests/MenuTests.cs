@@ -2,6 +2,7 @@ using EngineHost;
 using Prototype.NetworkLobby;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -93,25 +94,35 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void InfoPanelShowsItsMessageAndItsButtonRunsOnlyTheLastCallbackThenHides()
+    public void LobbyCountsDownWhenAllAreReadyThenPlaysAndALostConnectionShowsTheInfoPanel()
     {
-        GameObject g = Off("info");
-        LobbyInfoPanel panel = g.AddComponent<LobbyInfoPanel>();
-        panel.infoText = Text();
-        panel.buttonText = Text();
-        panel.singleButton = Obj("ok").AddComponent<Button>();
-        int first = 0, second = 0;
-        panel.Display("one", "OK", () => first++);
-        panel.Display("Server lost", "Close", () => second++);
-        Assert.True(g.activeSelf);
-        Assert.Equal("Server lost", panel.infoText.text);
-        Assert.Equal("Close", panel.buttonText.text);
-        panel.singleButton.onClick.Invoke();
-        Assert.Equal(new[] { 0, 1 }, new[] { first, second });
-        Assert.False(g.activeSelf);
-        panel.Display("no callback", "OK", null);
-        panel.singleButton.onClick.Invoke();
-        Assert.False(g.activeSelf);
+        LobbyManager lobby = Obj("LobbyManager").AddComponent<LobbyManager>();
+        lobby.infoPanel = Off("info").AddComponent<LobbyInfoPanel>();
+        lobby.infoPanel.infoText = Text();
+        lobby.infoPanel.buttonText = Text();
+        lobby.infoPanel.singleButton = Obj("close").AddComponent<Button>();
+        lobby.OnClientDisconnect(new NetworkConnection());
+        Assert.True(lobby.infoPanel.gameObject.activeSelf);
+        Assert.NotEmpty(lobby.infoPanel.infoText.text);
+        Assert.Equal("Close", lobby.infoPanel.buttonText.text);
+        lobby.infoPanel.singleButton.onClick.Invoke();
+        Assert.False(lobby.infoPanel.gameObject.activeSelf);
+        lobby.countdownPanel = Off("countdown").AddComponent<LobbyCountdownPanel>();
+        lobby.countdownPanel.UIText = Text();
+        lobby.prematchCountdown = 3f;
+        lobby.playScene = "game";
+        Host.Step();
+        Assert.False(lobby.countdownPanel.gameObject.activeSelf);
+        lobby.OnLobbyServerPlayersReady();
+        foreach (string left in new[] { "3", "2", "1" })
+        {
+            Host.Run(left == "3" ? 0.02f : 1f);
+            Assert.True(lobby.countdownPanel.gameObject.activeSelf);
+            Assert.Equal(left, lobby.countdownPanel.UIText.text);
+        }
+        Assert.NotEqual("game", SceneManager.GetActiveScene().name);
+        Host.Run(1f);
+        Assert.Equal("game", SceneManager.GetActiveScene().name);
     }
 
     [Fact]

@@ -193,6 +193,7 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
 
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
     }
 
     public static class Random

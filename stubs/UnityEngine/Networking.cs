@@ -182,12 +182,25 @@ namespace UnityEngine.Networking
         {
             SceneManagement.SceneManager.LoadScene(newSceneName);
         }
+
+        // called on a client when its connection to the server ends
+        public virtual void OnClientDisconnect(NetworkConnection conn) { }
     }
+
+    public class NetworkConnection { }
 
     public class NetworkLobbyPlayer : NetworkBehaviour { }
 
     public class NetworkLobbyManager : NetworkManager
     {
+        public string playScene;
+
+        // called on the server when every lobby player is ready
+        public virtual void OnLobbyServerPlayersReady()
+        {
+            ServerChangeScene(playScene);
+        }
+
         // called when a player's game scene has loaded; false stops the lobby player's handover
         public virtual bool OnLobbyServerSceneLoadedForPlayer(GameObject lobbyPlayer, GameObject gamePlayer) { return true; }
     }
