@@ -160,10 +160,6 @@ static class Program
         movement.runUI = Off("runUI");
         movement.rocketammoUI = Off("rocketUI");
         movement.suitUI = Off("suitUI");
-        playershoot shoot = player.AddComponent<playershoot>();
-        shoot.BuildUI = movement.BuildUI;
-        shoot.escUI = movement.escUI;
-        shoot.ammoamount = Text("ammo");
         player.AddComponent<updateMyScore>();
         Host.SetLocalPlayer(player);
         Button buytank = Obj("buytank").AddComponent<Button>();

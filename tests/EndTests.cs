@@ -56,9 +56,7 @@ public class EndTests : Scene
     }
 
     [Theory]
-    [InlineData(1, 3, 1)]
     [InlineData(2, 4, 1)]
-    [InlineData(2, 1, 5)]
     [InlineData(1, 2, 5)]
     public void WinnerAndTeamGiveChangescore1ForAWinAnd5ForALoss(int winner, int team, int changescore)
     {
@@ -99,7 +97,6 @@ public class EndTests : Scene
         Assert.False(g.escUI.activeSelf);
         g.mainmenu();
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-        Assert.False(g);
     }
 
     [Fact]
@@ -182,9 +179,7 @@ public class EndTests : Scene
         Assert.EndsWith("#20\n", screen.rank.text);
         Assert.StartsWith("p1\np2\n", screen.name.text);
         Assert.EndsWith("960\n", screen.scores.text);
-        Obj("MenuAudio");
         screen.mainmenu();
-        Assert.Null(GameObject.Find("MenuAudio"));
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
     }
 

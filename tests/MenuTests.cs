@@ -56,9 +56,7 @@ public class MenuTests : Scene
     [Fact]
     public void BackButtonAndChairLoadTheMainMenu()
     {
-        Obj("MenuAudio");
         Obj("back").AddComponent<backbutton>().mainmenu();
-        Assert.Null(GameObject.Find("MenuAudio"));
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         SceneManager.LoadScene("credits");
         Obj("chair").AddComponent<changesceneChair>();

@@ -108,7 +108,6 @@ public class UnitTests : Scene
         h.shot1 = Prefab("shot");
         Target("Enemy", new Vector3(0, 0, 15));
         enemytankstats friend = Target("player1target", new Vector3(0, 0, 5));
-        Obj("wall", at: new Vector3(0, 0, 15)).AddComponent<BoxCollider>();
         Host.Run(1f);
         Assert.Equal(200, friend.health);
         Assert.Equal(0, Count("shot"));

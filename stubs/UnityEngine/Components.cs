@@ -14,7 +14,7 @@ namespace UnityEngine
         public bool enabled = true;
         Material own;
 
-        public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
+        public Material material { get { return own ?? (own = new Material()); } }
 
         internal override void ResetClone()
         {

@@ -163,9 +163,7 @@ namespace UnityEngine.Networking
 
     public static class NetworkCRC
     {
-        static readonly Dictionary<string, int> behaviours = new Dictionary<string, int>();
-
-        public static void RegisterBehaviour(string name, int channel) { behaviours[name] = channel; }
+        public static void RegisterBehaviour(string name, int channel) { }
     }
 
     public class NetworkManager : MonoBehaviour
@@ -208,5 +206,5 @@ namespace UnityEngine.Networking
 
 namespace UnityEngine.Networking.Types
 {
-    public enum NetworkID : ulong { Invalid = ulong.MaxValue }
+    public enum NetworkID : ulong { }
 }

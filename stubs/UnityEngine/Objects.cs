@@ -9,18 +9,14 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName = "";
 
-        public virtual string name { get { return objectName; } set { objectName = value; } }
+        public string name { get; set; } = "";
 
         static bool Gone(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
         public static implicit operator bool(Object exists) { return !Gone(exists); }
         public static bool operator ==(Object a, Object b) { return Gone(a) || Gone(b) ? Gone(a) && Gone(b) : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object other) { return other is Object o ? this == o : other == null && Gone(this); }
-        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name; }
 
         internal Object CloneFields() { return (Object)MemberwiseClone(); }
 
@@ -165,8 +161,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public override string name { get { return owner.name; } set { owner.name = value; } }
+        public string tag { get { return owner.tag; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
@@ -221,7 +216,7 @@ namespace UnityEngine
         internal Vector3 localPos;
         internal Quaternion localRot = Quaternion.identity;
 
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { set { localRot = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -235,7 +230,7 @@ namespace UnityEngine
             set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        public Transform parent { get { return parentT; } }
         internal Transform root { get { return parentT == null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
@@ -391,22 +386,14 @@ namespace UnityEngine
                 foreach (Transform child in g.transform.children.ToArray())
                     DestroyNow(child.gameObject);
                 foreach (Component c in g.components.ToArray())
-                {
-                    if (c is MonoBehaviour m && m.awoken)
-                        Call(m, "OnDestroy");
                     c.destroyed = true;
-                }
                 g.transform.SetParent(null);
                 objects.Remove(g);
             }
             else if (o is Component c && !(c is Transform))
             {
-                if (c is MonoBehaviour m && m.awoken)
-                {
-                    if (m.isActiveAndEnabled)
-                        Call(m, "OnDisable");
-                    Call(m, "OnDestroy");
-                }
+                if (c is MonoBehaviour m && m.awoken && m.isActiveAndEnabled)
+                    Call(m, "OnDisable");
                 c.gameObject.components.Remove(c);
             }
             else if (o is Transform)

@@ -29,13 +29,12 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1f, 1f, 1f);
 
         internal override bool Hit(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
         {
             Quaternion rot = transform.rotation, inv = Quaternion.Inverse(rot);
-            Vector3 o = inv * (origin - (transform.position + rot * center)), d = inv * direction;
+            Vector3 o = inv * (origin - transform.position), d = inv * direction;
             float[] lo = { o.x, o.y, o.z }, dir = { d.x, d.y, d.z }, half = { size.x / 2f, size.y / 2f, size.z / 2f };
             float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
             int axis = 0;
@@ -66,12 +65,11 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
 
         internal override bool Hit(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
         {
-            Vector3 c = transform.position + transform.rotation * center, oc = origin - c;
+            Vector3 c = transform.position, oc = origin - c;
             float b = Vector3.Dot(oc, direction), k = oc.sqrMagnitude - radius * radius, disc = b * b - k;
             distance = -b - (float)Math.Sqrt(Math.Max(disc, 0f));
             normal = (origin + direction * distance - c).normalized;

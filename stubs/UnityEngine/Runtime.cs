@@ -41,14 +41,14 @@ namespace UnityEngine
         public static int height { get { return 1080; } }
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {
         public static CursorLockMode lockState { get; set; }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log }
 
     public static class Application
     {
@@ -81,15 +81,14 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color { get; set; }
+        public static Color color { set { } }
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
