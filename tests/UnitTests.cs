@@ -237,14 +237,19 @@ public class UnitTests : Scene
         Assert.Empty(units[2].GetComponent<AudioSource>().oneShots);
     }
 
-    [Fact]
-    public void TankTurretFiresBulletsThatSeekDamageAndGo()
+    // a tank's turret that fires the returned bullet prefab
+    static GameObject TankTurret(string bullet)
     {
         GameObject tank = Obj("tank");
         tankturret t = tank.AddComponent<tankturret>();
         t.partToRotate = t.firepoint = Part(tank);
-        t.bulletprefab = Prefab("bullet");
-        t.bulletprefab.AddComponent<TurretBullet>().impactEffect = Prefab("impact");
+        return t.bulletprefab = Prefab(bullet);
+    }
+
+    [Fact]
+    public void TankTurretFiresBulletsThatSeekDamageAndGo()
+    {
+        TankTurret("bullet").AddComponent<TurretBullet>().impactEffect = Prefab("impact");
         enemytankstats target = Target("turret", new Vector3(0, 0, 5));
         Host.Run(1.2f);
         Assert.Equal(180, target.health);
@@ -258,11 +263,7 @@ public class UnitTests : Scene
     [Fact]
     public void TankTurretShellsHurtAPlayerTurretInRangeUntilItGoes()
     {
-        GameObject tank = Obj("tank");
-        tankturret t = tank.AddComponent<tankturret>();
-        t.partToRotate = t.firepoint = Part(tank);
-        t.bulletprefab = Prefab("shell");
-        t.bulletprefab.AddComponent<tankbullet>().impactEffect = Prefab("impact");
+        TankTurret("shell").AddComponent<tankbullet>().impactEffect = Prefab("impact");
         GameObject turret = Obj("turret", "turret", new Vector3(0, 0, 2));
         playerturretstats stats = turret.AddComponent<playerturretstats>();
         stats.health = 50;
