@@ -449,7 +449,7 @@ public class Buildmanager : NetworkBehaviour
     public void Cmdmap(int map)
     {
 
-        Rpcmap(mapselect);
+        Rpcmap(map);
 
     }
 
@@ -457,7 +457,7 @@ public class Buildmanager : NetworkBehaviour
     public void Cmdai(int ai)
     {
 
-        Rpcai(ainumeber);
+        Rpcai(ai);
 
     }
 
@@ -483,6 +483,7 @@ public class Buildmanager : NetworkBehaviour
        Debug.Log("ai");
 
         AIon = true;
+        ainumeber = 1;
       
         
     }

@@ -76,5 +76,11 @@ public class MatchTests : Scene
         bm.aichange();
         Host.Run(0.04f);
         Assert.False(bm.AIon);
+        // a client's choice, sent to the server
+        bm.Cmdmap(2);
+        bm.Cmdai(1);
+        Host.Step();
+        Assert.Equal("Hard", bm.yup.text);
+        Assert.True(bm.AIon);
     }
 }
