@@ -105,7 +105,8 @@ public class CarSpawner : NetworkBehaviour
 
 
 
-        newturret = GameObject.FindGameObjectWithTag("turretblock2").transform;
+        GameObject block = GameObject.FindGameObjectWithTag("turretblock2");
+        newturret = block != null ? block.transform : null;
 		AICASH = buildmanager.player2Cash;
         Player2TankSpawn = buildmanager.Player2TankPrefab;
         Player2ScoutSpawn = buildmanager.player2ScoutPrefab;
@@ -329,12 +330,16 @@ public class CarSpawner : NetworkBehaviour
             //spawns turret if AI rolls 6-14 on 28 sided dice
             if (whatToSpawn > 6 && whatToSpawn < 14 && countdown <= 0 && buildmanager.player2Cash > turretcost)
             {
-                newturret = GameObject.FindGameObjectWithTag("turretblock2").transform;
+                GameObject block = GameObject.FindGameObjectWithTag("turretblock2");
+                newturret = block != null ? block.transform : null;
                 if (newturret == null)
                     whatToSpawn = 1;
-                turretwave();
-                buildmanager.player2Cash -= turretcost;
-                countdown = 3f;
+                else
+                {
+                    turretwave();
+                    buildmanager.player2Cash -= turretcost;
+                    countdown = 3f;
+                }
 
             }
             //spawns nuke if bank holds enough for it

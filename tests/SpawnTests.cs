@@ -88,6 +88,20 @@ public class SpawnTests : Scene
     }
 
     [Fact]
+    public void AiWithoutATurretBlockBuildsNoTurretAndPaysForNone()
+    {
+        Spawner();
+        Object.Destroy(GameObject.FindGameObjectWithTag("turretblock2"));
+        bm.ainumeber = 1;
+        bm.player2Cash = 100000;
+        Host.Seed(7);
+        Host.Run(30f);
+        Assert.Equal(0, Count("turret2"));
+        Assert.Equal(100000 - 50 * Count("scout2") - 200 * Count("tank2") - 1500 * Count("anni2") - 400 * Count("chopper2")
+            - 1200 * Count("jet2") - 5000 * Count("jugger2"), bm.player2Cash);
+    }
+
+    [Fact]
     public void AiBanksEachSecondAfterTenAndFiresANukeOnceTheBankPassesTheCost()
     {
         CarSpawner cs = Spawner();
