@@ -122,7 +122,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 				if (healRate <= 0)
 				{
-					health = health + 1;
+					Cmdheal();
 				}
 			}
 
@@ -215,7 +215,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 		}
 
 
-		if (!isServer)
+		if (!isServer || health <= 0)
 		{
 			return;
 		}
@@ -241,6 +241,15 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 				Cmdplayerdeath();
 			}
 		}
+	}
+
+	/// <summary>
+	/// Regeneration runs on the local player's client; the server raises the SyncVar.
+	/// </summary>
+	[Command]
+	void Cmdheal()
+	{
+		health = health + 1;
 	}
 
 	/// <summary>
