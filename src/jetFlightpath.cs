@@ -102,6 +102,8 @@ public class jetFlightpath : NetworkBehaviour {
     }
     void Update()
     {
+        if (target == null && Takeoff == 3)
+            target = landingnode4.points[0];
         if (target == null)
             return;
         Vector3 dir = target.position - transform.position;
@@ -115,6 +117,7 @@ public class jetFlightpath : NetworkBehaviour {
         else
         {
             audioSource.Stop();
+            flyingSoundeffect = false;
         }
         if (Takeoff >= 2)
             transform.Translate(Vector3.forward * speed * Time.deltaTime);
@@ -175,8 +178,6 @@ public class jetFlightpath : NetworkBehaviour {
         if (Takeoff == 3)
         {
             speed = 15f;
-            if (target == null)
-                target = landingnode4.points[0];
             Vector3 dir5 = target.position - transform.position;
             Quaternion lookRotation5 = Quaternion.LookRotation(dir5);
             Vector3 rotation5 = Quaternion.Lerp(transform.rotation, lookRotation5, Time.deltaTime * turn).eulerAngles;
@@ -266,6 +267,7 @@ public class jetFlightpath : NetworkBehaviour {
 
     void waypointchangelaunch()
     {
+        wavepointindex = 0;
         if (PathImOn == 1)
         {
             target = landingNode.points[0];
@@ -279,6 +281,7 @@ public class jetFlightpath : NetworkBehaviour {
     }
     void waypointchangeback()
     {
+        wavepointindex2 = 0;
         if (PathImOn == 1)
         {
             target = LandingNode2.points[0];
@@ -295,7 +298,9 @@ public class jetFlightpath : NetworkBehaviour {
 
         audioSource = GetComponent<AudioSource>();
 
-        audioSource.PlayOneShot(flyingSound, 0.1f);
+        if (!flyingSoundeffect)
+            audioSource.PlayOneShot(flyingSound, 0.1f);
+        flyingSoundeffect = true;
     }
     void shoot()
     {

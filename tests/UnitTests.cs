@@ -147,6 +147,26 @@ public class UnitTests : Scene
         Assert.Equal(2, j.Takeoff);
     }
 
+    [Fact]
+    public void JetWithNoEnemyInRangeFliesOnToItsFallbackPointWithOneFlyingSound()
+    {
+        Points<landingNode>(new Vector3(0, 0, 10), new Vector3(0, 0, 20));
+        Points<landingnode4>(new Vector3(50, 0, 0));
+        GameObject jet = Obj("jet");
+        AudioSource sound = jet.AddComponent<AudioSource>();
+        jetFlightpath j = jet.AddComponent<jetFlightpath>();
+        j.PathImOn = 1;
+        j.partToRotate = Part(jet);
+        j.flyingSound = new AudioClip();
+        Host.Run(5f);
+        Assert.Equal(3, j.Takeoff);
+        Vector3 at = jet.transform.position;
+        Host.Run(1f);
+        Assert.Equal(new Vector3(50, 0, 0), j.target.position);
+        Assert.True(Vector3.Distance(at, jet.transform.position) > 10f);
+        Assert.Equal(new[] { (j.flyingSound, 0.1f) }, sound.oneShots);
+    }
+
     [Theory]
     [InlineData(1)]
     [InlineData(2)]
