@@ -218,6 +218,10 @@ public class playercontrols : NetworkBehaviour {
 // Upgradeble controlls
 //------------------------------------------------------------------------------
 
+		if (!isLocalPlayer) {
+			return;
+		}
+
 		if (Input.GetKeyDown ("e")) {
 
 			Bdown = true;

@@ -55,14 +55,17 @@ public class PurchaseTests : Scene
     }
 
     [Fact]
-    public void RKeyBuysRockets()
+    public void RKeyBuysRocketsForTheLocalPlayersSideOnly()
     {
         Controls(Player(Color.blue));
+        Controls(Player(Color.red, local: false));
         Host.Step();
         Host.Key(KeyCode.R, true);
         Host.Step();
         Assert.Equal(10, bm.rocketammo);
         Assert.Equal(2900, bm.player1Cash);
+        Assert.Equal(0, bm.rocketammo2);
+        Assert.Equal(3000, bm.player2Cash);
     }
 
     [Fact]
