@@ -1,8 +1,8 @@
 /*
- * Moves a missile along one of two waypoint paths. At the last waypoint it spawns nukeboom over
- * the network and destroys itself. PathImOn, synced from the server, selects nukewaypoints (1) or
- * nukewaypoints2 (2) in Start; any other value leaves target unset. Update moves toward and faces
- * the current waypoint, and GetNextWaypoint advances the index.
+ * Moves a missile along one of two waypoint paths. At the last waypoint the server spawns nukeboom
+ * over the network and the missile destroys itself. PathImOn, synced from the server, selects
+ * nukewaypoints (1) or nukewaypoints2 (2) in Start; any other value leaves target unset. Update
+ * moves toward and faces the current waypoint, and GetNextWaypoint advances the index.
  */
 using UnityEngine;
 using UnityEngine.Networking;
@@ -75,8 +75,11 @@ public class launchnuke : NetworkBehaviour
             // the array.
             if (wavepointindex >= nukewaypoints.points.Length - 1)
             {
-                nukeboom = Instantiate(nukeboom, transform.position, transform.rotation);
-                NetworkServer.Spawn(nukeboom);
+                if (isServer)
+                {
+                    nukeboom = Instantiate(nukeboom, transform.position, transform.rotation);
+                    NetworkServer.Spawn(nukeboom);
+                }
                 Destroy(gameObject);
                 return;
             }
@@ -90,8 +93,11 @@ public class launchnuke : NetworkBehaviour
             
             if (wavepointindex >= nukewaypoints2.points.Length - 1)
             {
-                nukeboom = Instantiate(nukeboom, transform.position, transform.rotation);
-                NetworkServer.Spawn(nukeboom);
+                if (isServer)
+                {
+                    nukeboom = Instantiate(nukeboom, transform.position, transform.rotation);
+                    NetworkServer.Spawn(nukeboom);
+                }
                 Destroy(gameObject);
                 return;
             }
