@@ -17,6 +17,9 @@ public class UIOnlyForMe : NetworkBehaviour {
     {
         if (!isLocalPlayer)
         {
+            cashUI.SetActive(false);
+            hpUI.SetActive(false);
+            runUI.SetActive(false);
             Destroy(this);
         }
         

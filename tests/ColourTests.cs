@@ -75,12 +75,20 @@ public class ColourTests : Scene
     }
 
     [Fact]
-    public void UIOnlyForMeLeavesAPlayerThatIsNotLocal()
+    public void UIOnlyForMeLeavesAPlayerThatIsNotLocalAndHidesItsUi()
     {
         UIOnlyForMe mine = Player(Color.blue).AddComponent<UIOnlyForMe>();
         UIOnlyForMe other = Player(Color.red, local: false).AddComponent<UIOnlyForMe>();
+        foreach (UIOnlyForMe u in new[] { mine, other })
+        {
+            u.cashUI = Obj("cash");
+            u.hpUI = Obj("hp");
+            u.runUI = Obj("run");
+        }
+        GameObject[] ui = { mine.cashUI, mine.hpUI, mine.runUI, other.cashUI, other.hpUI, other.runUI };
         Host.Step();
         Assert.True(mine);
         Assert.False(other);
+        Assert.Equal(new[] { true, true, true, false, false, false }, System.Array.ConvertAll(ui, g => g.activeSelf));
     }
 }
