@@ -191,6 +191,19 @@ public class playercameraswitch : NetworkBehaviour {
             walkspeed = 300;
         }
 
+        //turn on off camera 
+        if(Input.GetKeyDown("m"))
+        {
+            onoff();
+        }
+
+
+        //build menu on/off ctivate camera movement
+        if(Input.GetKeyDown("b"))
+        {
+            buildonoff();
+        }
+
 
 
 
@@ -214,21 +227,6 @@ public class playercameraswitch : NetworkBehaviour {
         Moveme();
 
 
-        //turn on off camera 
-        if(Input.GetKeyDown("m"))
-        {
-            onoff();
-        }
-
-
-        //build menu on/off ctivate camera movement
-        if(Input.GetKeyDown("b"))
-        {
-            buildonoff();
-        }
-
-
-        
 
         //checks if the camera moves third person or birdeye view 
         if (CameraUsed)
@@ -247,7 +245,7 @@ public class playercameraswitch : NetworkBehaviour {
     {
         if (!isLocalPlayer)
         {
-            Destroy(this);
+            enabled = false;
             return;
         }
         rb = GetComponent<Rigidbody>();

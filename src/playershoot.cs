@@ -225,6 +225,7 @@ public class playershoot : NetworkBehaviour {
 	[Command]
 	public void CmdFire1upgrade(){
 
+		damage = 20;
 
 
 		if(shot1upgrade != null){

@@ -148,7 +148,7 @@ public class testmovement : NetworkBehaviour
             legsRot -= 1f;
         }
         legsRot = Mathf.Clamp(legsRot, minX, maxX);
-        legsRotate.transform.rotation = Quaternion.Slerp(legsRotate.transform.rotation, Quaternion.Euler(0, ammo1 + legsRot, 0), 2 * Time.time);
+        legsRotate.transform.rotation = Quaternion.Slerp(legsRotate.transform.rotation, Quaternion.Euler(0, ammo1 + legsRot, 0), 2 * Time.deltaTime);
 
 
 

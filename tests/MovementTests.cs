@@ -61,8 +61,8 @@ public class MovementTests : Scene
         Assert.False(m.Cameraforplayer);
         Assert.Equal(new Vector3(0, 52, -5), Camera.main.transform.position);
         Assert.False(m.suitUI.activeSelf);
-        Host.Run(0.46f);
-        Assert.Equal(335f, m.legsRotate.rotation.eulerAngles.y, 1);
+        Host.Run(4.96f);
+        Assert.Equal(270f, m.legsRotate.rotation.eulerAngles.y, 0);
         m.BuildUI.SetActive(false);
         m.escUI.SetActive(false);
         m.onoff();
@@ -93,6 +93,13 @@ public class MovementTests : Scene
         Assert.True(rig.BuildUI.activeSelf);
         Assert.Equal(new Vector3(0, 55, -6), Camera.main.transform.position);
         Assert.Equal(6f, rig.GetComponent<Rigidbody>().velocity.magnitude, 1);
+        // no physics step while the game is paused: the key is still read
+        Time.timeScale = 0f;
+        Host.Key(KeyCode.B, false);
+        Host.Step();
+        Host.Key(KeyCode.B, true);
+        Host.Step();
+        Assert.False(rig.BuildUI.activeSelf);
     }
 
     [Fact]

@@ -53,6 +53,19 @@ public class PlayerTests : Scene
     }
 
     [Fact]
+    public void RemotePlayersUpgradedShotDealsDamage20OnTheServer()
+    {
+        GameObject p = Player(Color.cyan, local: false);
+        playershoot s = p.AddComponent<playershoot>();
+        s.gunbarel = Part(p);
+        bm.upgrademaingun = 1;
+        enemytankstats enemy = Target("player2target", new Vector3(3, 0, 10));
+        Host.Run(0.04f);
+        s.CallCmdFire1upgrade();
+        Assert.Equal(180, enemy.health);
+    }
+
+    [Fact]
     public void NoShotWithTheBuildOrEscapeMenuOpenOrTheMapCamera()
     {
         Shooter(Player(Color.blue));
@@ -88,5 +101,18 @@ public class PlayerTests : Scene
         Assert.Equal(1, Count("impact"));
         Assert.Equal(180, enemy.health);
         Assert.Equal((bm.LaserShot, 0.7f), sound.oneShots[0]);
+    }
+
+    [Fact]
+    public void OlderRigOfARemotePlayerStaysOnTheServerForItsShots()
+    {
+        GameObject p = Player(Color.red, local: false);
+        Rig(p);
+        enemytankstats enemy = Target("player1target", new Vector3(2, 0, 10));
+        Host.Run(0.04f);
+        playercameraswitch rig = p.GetComponent<playercameraswitch>();
+        Assert.True(rig);
+        rig.CmdFire();
+        Assert.Equal(180, enemy.health);
     }
 }
