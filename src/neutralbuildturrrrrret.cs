@@ -85,8 +85,11 @@ public class neutralbuildturrrrrret : NetworkBehaviour
 
     public void FixedUpdate()
     {
-        GetComponent<BoxCollider>().enabled = true;
-        GetComponent<SphereCollider>().enabled = true;
+        if (timer <= 0)
+        {
+            GetComponent<BoxCollider>().enabled = true;
+            GetComponent<SphereCollider>().enabled = true;
+        }
     }
 
     public void open()

@@ -140,6 +140,35 @@ public class BuildTests : Scene
     }
 
     [Fact]
+    public void NeutralTurretsBuildOnceForAStayingTankAndCloseAfterASecond()
+    {
+        bm.turret1 = Prefab("turret1");
+        bm.turret2 = Prefab("turret2");
+        BoxCollider tank1 = Block("player1tank", Vector3.zero), tank2 = Block("player2tank", Vector3.zero);
+        GameObject a = Obj("a"), b = Obj("b");
+        foreach (GameObject g in new[] { a, b })
+        {
+            g.AddComponent<BoxCollider>();
+            g.AddComponent<SphereCollider>();
+            g.AddComponent<Animator>();
+        }
+        a.AddComponent<neutralTurret>();
+        b.AddComponent<neutralbuildturrrrrret>();
+        Host.Step();
+        // the engine sends the stay message while the spot's trigger is on
+        Host.Run(0.9f, physics: () =>
+        {
+            if (a.GetComponent<BoxCollider>().enabled)
+                a.SendMessage("OnTriggerStay", tank1);
+            if (b.GetComponent<BoxCollider>().enabled)
+                b.SendMessage("OnTriggerStay", tank2);
+        });
+        Assert.Equal(new[] { 1, 1 }, new[] { Count("turret1"), Count("turret2") });
+        Host.Run(0.2f);
+        Assert.True(b.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("close"));
+    }
+
+    [Fact]
     public void TurretBuilderBuildsSideOnesAtTheTankAndSideTwosByItsButton()
     {
         bm.turret1 = Prefab("turret1");
