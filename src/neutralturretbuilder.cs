@@ -51,7 +51,6 @@ public class neutralturretbuilder : NetworkBehaviour
         {
             door.Play("open");
             open();
-            Cmdpl1turret();
            
         }
 
@@ -106,7 +105,8 @@ public class neutralturretbuilder : NetworkBehaviour
 
     public void FixedUpdate()
     {
-        GetComponent<BoxCollider>().enabled = true;
+        if (timer <= 0)
+            GetComponent<BoxCollider>().enabled = true;
     }
 
     public void open()
@@ -131,16 +131,16 @@ public class neutralturretbuilder : NetworkBehaviour
     [Command]
     public void Cmdpl1turret()
     {
-        turretp1 = Instantiate(turretp1, me.position + positionOffset, me.rotation);
-        NetworkServer.Spawn(turretp1);
+        GameObject turret = Instantiate(turretp1, me.position + positionOffset, me.rotation);
+        NetworkServer.Spawn(turret);
     }
 
 
     [Command]
     public void Cmdpl2turret()
     {
-        turretp2 = Instantiate(turretp2, transform.position + positionOffset, transform.rotation);
-        NetworkServer.Spawn(turretp2);
+        GameObject turret = Instantiate(turretp2, transform.position + positionOffset, transform.rotation);
+        NetworkServer.Spawn(turret);
     }
 
 

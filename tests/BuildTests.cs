@@ -180,11 +180,19 @@ public class BuildTests : Scene
         nb.turretp1 = bm.turret1;
         nb.turretp2 = bm.turret2;
         Host.Step();
-        g.SendMessage("OnTriggerEnter", Block("player1tank", new Vector3(4, 0, 4)));
+        BoxCollider tank = Block("player1tank", new Vector3(4, 0, 4));
+        g.SendMessage("OnTriggerEnter", tank);
+        g.SendMessage("OnTriggerEnter", Block("turret", Vector3.zero));
         Host.Step();
-        Assert.True(Count("turret1") > 0);
-        Assert.All(GameObject.FindGameObjectsWithTag("turret1"), t => Assert.Equal(new Vector3(4, 0, 4), t.transform.position));
+        GameObject first = GameObject.FindGameObjectWithTag("turret1");
+        Assert.Equal(1, Count("turret1"));
+        Assert.Equal(new Vector3(4, 0, 4), first.transform.position);
+        // later builds still copy the prefab, though the first turret is gone
+        Object.Destroy(first);
+        Host.Step();
+        g.SendMessage("OnTriggerEnter", tank);
         nb.t2();
+        Assert.Equal(1, Count("turret1"));
         Assert.Equal(new Vector3(9, 0, 0), GameObject.FindGameObjectWithTag("turret2").transform.position);
     }
 
