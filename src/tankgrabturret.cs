@@ -31,7 +31,7 @@ public class tankgrabturret : NetworkBehaviour {
 		
 	}
 
-	void OnTriggerStay (Collider other ) {
+	void OnTriggerEnter (Collider other ) {
 		if (other.tag == "turretblock"){
 			meh = other.transform;
 			CallCmdSpawnturret ();
@@ -42,8 +42,8 @@ public class tankgrabturret : NetworkBehaviour {
 		
 	[Command]
 	public void CmdSpawnturret(){
-		turret = Instantiate (turret, meh.position + positionOffset, meh.rotation) as GameObject;
-		NetworkServer.Spawn (turret);
+		GameObject spawned = Instantiate (turret, meh.position + positionOffset, meh.rotation) as GameObject;
+		NetworkServer.Spawn (spawned);
 		Bdown = false;
 	}
 

@@ -24,7 +24,7 @@ public class turretspawn : NetworkBehaviour
     [Command]
     public void CmdSpawnturret()
     {
-        turret = (GameObject)Instantiate(turret, transform.position, transform.rotation);
-        NetworkServer.Spawn(turret);
+        GameObject spawned = (GameObject)Instantiate(turret, transform.position, transform.rotation);
+        NetworkServer.Spawn(spawned);
     }
 }

@@ -197,17 +197,27 @@ public class BuildTests : Scene
     }
 
     [Fact]
-    public void TankBuildsOnATurretBlockItStaysOnAndTurretspawnWhereItStands()
+    public void TankBuildsOnceOnATurretBlockItEntersAndTurretspawnWhereItStands()
     {
         GameObject tank = Obj("tank");
         tankgrabturret grab = tank.AddComponent<tankgrabturret>();
         grab.turret = Prefab("turret1");
-        tank.SendMessage("OnTriggerStay", Block("turretblock", new Vector3(7, 0, 7)));
+        BoxCollider block = Block("turretblock", new Vector3(7, 0, 7));
+        tank.SendMessage("OnTriggerEnter", block);
+        Host.Run(0.1f, physics: () => tank.SendMessage("OnTriggerStay", block));
+        Assert.Equal(1, Count("turret1"));
         Assert.Equal(new Vector3(7, 0, 7), GameObject.FindGameObjectWithTag("turret1").transform.position);
         turretspawn spawn = Obj("spawn", at: new Vector3(2, 0, 2)).AddComponent<turretspawn>();
         spawn.turret = Prefab("turret2");
         spawn.CmdSpawnturret();
         Assert.Equal(new Vector3(2, 0, 2), GameObject.FindGameObjectWithTag("turret2").transform.position);
+        // a second build copies the prefab, though the first is gone
+        Object.Destroy(GameObject.FindGameObjectWithTag("turret1"));
+        Object.Destroy(GameObject.FindGameObjectWithTag("turret2"));
+        Host.Step();
+        tank.SendMessage("OnTriggerEnter", block);
+        spawn.CmdSpawnturret();
+        Assert.Equal(new[] { 1, 1 }, new[] { Count("turret1"), Count("turret2") });
     }
 
     [Fact]
