@@ -32,7 +32,7 @@ public class IWANTTOSPAWNCASH2 : NetworkBehaviour {
             if (spawn1 == 1)
             {
                 spawn1 = 2;
-                CmdSpawnturret();
+                CmdSpawnturret(meh.position, meh.rotation);
                 meh = null;
                 build1turret = false;
             }
@@ -73,11 +73,11 @@ public class IWANTTOSPAWNCASH2 : NetworkBehaviour {
 
     }
     [Command]
-    public void CmdSpawnturret()
+    public void CmdSpawnturret(Vector3 position, Quaternion rotation)
     {
 
 
-        turret = (GameObject)Instantiate(turret, meh.position + positionOffset, meh.rotation);
+        turret = (GameObject)Instantiate(turret, position + positionOffset, rotation);
         NetworkServer.Spawn(turret);
         build1turret = false;
         meh = null;

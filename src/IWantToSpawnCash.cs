@@ -1,8 +1,8 @@
 /*
  * Places one generator1 prefab on a neutcashblock that enters this trigger, then blocks further
  * builds for five seconds. OnTriggerEnter records the block in meh and sets build1turret. Update
- * sends CmdSpawnturret, which the server instantiates at meh plus positionOffset and spawns to all
- * clients. spawn1 is 1 when ready and 2 while cooling down.
+ * sends CmdSpawnturret with meh's position and rotation, which the server instantiates there plus
+ * positionOffset and spawns to all clients. spawn1 is 1 when ready and 2 while cooling down.
  */
 using UnityEngine;
 using UnityEngine.Networking;
@@ -41,7 +41,7 @@ public class IWantToSpawnCash : NetworkBehaviour
         {
             spawn1 = 2;
 
-            CmdSpawnturret();
+            CmdSpawnturret(meh.position, meh.rotation);
 
             meh = null;
 
@@ -85,9 +85,9 @@ public class IWantToSpawnCash : NetworkBehaviour
     }
 
     [Command]
-    public void CmdSpawnturret()
+    public void CmdSpawnturret(Vector3 position, Quaternion rotation)
     {
-        turret = Instantiate(turret, meh.position + positionOffset, meh.rotation);
+        turret = Instantiate(turret, position + positionOffset, rotation);
 
         NetworkServer.Spawn(turret);
 

@@ -1,8 +1,8 @@
 /*
  * Builds one turret1 prefab on a neutblock that enters this trigger, then holds off further builds
  * for five seconds. OnTriggerEnter stores the block in meh and raises build1turret. Update sends
- * CmdSpawnturret, which instantiates the prefab on the server at meh plus positionOffset and
- * spawns it to clients. spawn1 is 1 when ready and 2 during the cooldown.
+ * CmdSpawnturret with meh's position and rotation; the server instantiates the prefab there plus
+ * positionOffset and spawns it to clients. spawn1 is 1 when ready and 2 during the cooldown.
  */
 using UnityEngine;
 using UnityEngine.Networking;
@@ -40,7 +40,7 @@ public class IWantToSpawnTurret : NetworkBehaviour
         {
             spawn1 = 2;
 
-            CmdSpawnturret();
+            CmdSpawnturret(meh.position, meh.rotation);
 
             meh = null;
 
@@ -84,9 +84,9 @@ public class IWantToSpawnTurret : NetworkBehaviour
     }
 
     [Command]
-    public void CmdSpawnturret()
+    public void CmdSpawnturret(Vector3 position, Quaternion rotation)
     {
-        turret = Instantiate(turret, meh.position + positionOffset, meh.rotation);
+        turret = Instantiate(turret, position + positionOffset, rotation);
 
         NetworkServer.Spawn(turret);
 

@@ -1,8 +1,8 @@
 /*
  * Builds one turret2 prefab on a neutblock that enters this trigger, then blocks further builds
  * for five seconds. OnTriggerEnter stores the block in meh and raises build1turret. Update then
- * sends CmdSpawnturret, which instantiates the prefab on the server at meh plus positionOffset and
- * spawns it to clients. spawn1 is 1 when ready and 2 during the cooldown.
+ * sends CmdSpawnturret with meh's position and rotation; the server instantiates the prefab there
+ * plus positionOffset and spawns it to clients. spawn1 is 1 when ready and 2 during the cooldown.
  */
 using UnityEngine;
 using UnityEngine.Networking;
@@ -39,7 +39,7 @@ public class iwanttobuildturretplayer2 : NetworkBehaviour
         {
             spawn1 = 2;
 
-            CmdSpawnturret();
+            CmdSpawnturret(meh.position, meh.rotation);
 
             meh = null;
 
@@ -80,9 +80,9 @@ public class iwanttobuildturretplayer2 : NetworkBehaviour
     }
 
     [Command]
-    public void CmdSpawnturret()
+    public void CmdSpawnturret(Vector3 position, Quaternion rotation)
     {
-        turret = Instantiate(turret, meh.position + positionOffset, meh.rotation);
+        turret = Instantiate(turret, position + positionOffset, rotation);
 
         NetworkServer.Spawn(turret);
 
