@@ -8,6 +8,16 @@ public class BuildTests : Scene
 {
     static BoxCollider Block(string tag, Vector3 at) { return Obj("block", tag, at).AddComponent<BoxCollider>(); }
 
+    // a neutral turret spot: its two triggers and its door
+    static GameObject Spot(string name, Vector3 at)
+    {
+        GameObject g = Obj(name, at: at);
+        g.AddComponent<BoxCollider>();
+        g.AddComponent<SphereCollider>();
+        g.AddComponent<Animator>();
+        return g;
+    }
+
     [Theory]
     [InlineData(1)]
     [InlineData(2)]
@@ -113,13 +123,7 @@ public class BuildTests : Scene
         bm.turret1 = Prefab("turret1");
         bm.turret2 = Prefab("turret2");
         BoxCollider tank1 = Block("player1tank", Vector3.zero), tank2 = Block("player2tank", Vector3.zero);
-        GameObject a = Obj("a", at: new Vector3(10, 0, 0)), b = Obj("b", at: new Vector3(20, 0, 0));
-        foreach (GameObject g in new[] { a, b })
-        {
-            g.AddComponent<BoxCollider>();
-            g.AddComponent<SphereCollider>();
-            g.AddComponent<Animator>();
-        }
+        GameObject a = Spot("a", new Vector3(10, 0, 0)), b = Spot("b", new Vector3(20, 0, 0));
         a.AddComponent<neutralTurret>().positionOffset = Vector3.up;
         b.AddComponent<neutralbuildturrrrrret>();
         Host.Step();
@@ -145,13 +149,7 @@ public class BuildTests : Scene
         bm.turret1 = Prefab("turret1");
         bm.turret2 = Prefab("turret2");
         BoxCollider tank1 = Block("player1tank", Vector3.zero), tank2 = Block("player2tank", Vector3.zero);
-        GameObject a = Obj("a"), b = Obj("b");
-        foreach (GameObject g in new[] { a, b })
-        {
-            g.AddComponent<BoxCollider>();
-            g.AddComponent<SphereCollider>();
-            g.AddComponent<Animator>();
-        }
+        GameObject a = Spot("a", Vector3.zero), b = Spot("b", Vector3.zero);
         a.AddComponent<neutralTurret>();
         b.AddComponent<neutralbuildturrrrrret>();
         Host.Step();
