@@ -184,17 +184,4 @@ public class GAMEOVER : NetworkBehaviour{
         escUI.SetActive(false);
 
     }
-
-
-    void UNetVersion() { }
-
-
-    /// <summary>
-    /// Returning false reports no changed state, so this behaviour sends nothing over the network.
-    /// </summary>
-    public override bool OnSerialize(NetworkWriter writer, bool forceAll)
-    {
-        return false;
-    }
-    public override void OnDeserialize(NetworkReader reader, bool initialState) { }
 }

@@ -61,7 +61,7 @@ public class PlayerTests : Scene
         bm.upgrademaingun = 1;
         enemytankstats enemy = Target("player2target", new Vector3(3, 0, 10));
         Host.Run(0.04f);
-        s.CallCmdFire1upgrade();
+        s.CmdFire1upgrade();
         Assert.Equal(180, enemy.health);
     }
 

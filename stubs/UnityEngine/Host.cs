@@ -32,7 +32,7 @@ namespace EngineHost
             Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0f);
             Cursor.lockState = CursorLockMode.None;
             EventSystem.pointerOverUI = false;
-            NetworkServer.active = NetworkClient.active = false;
+            NetworkServer.active = false;
             Network.connections = new NetworkPlayer[0];
         }
 
@@ -43,7 +43,7 @@ namespace EngineHost
             return new GameObject(name) { prefab = true };
         }
 
-        public static void StartHost() { NetworkServer.active = NetworkClient.active = true; }
+        public static void StartHost() { NetworkServer.active = true; }
 
         public static void SetLocalPlayer(GameObject player)
         {
