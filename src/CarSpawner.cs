@@ -376,50 +376,50 @@ public class CarSpawner : NetworkBehaviour
     //AI spawns
     public void Tankwave()
     {
-        GameObject tank = (GameObject)Instantiate(Player2TankSpawn, Startposition.position, Startposition.rotation);
+        GameObject tank = Instantiate(Player2TankSpawn, Startposition.position, Startposition.rotation);
         NetworkServer.Spawn(tank);
         if(SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
+            GameObject flash = Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
             NetworkServer.Spawn(flash);
         }
     }
 
     public void Scoutwave()
     {
-        GameObject scout = (GameObject)Instantiate(Player2ScoutSpawn, Startposition.position, Startposition.rotation);
+        GameObject scout = Instantiate(Player2ScoutSpawn, Startposition.position, Startposition.rotation);
         NetworkServer.Spawn(scout);
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
+            GameObject flash = Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
             NetworkServer.Spawn(flash);
         }
     }
 
     public void Spawnchopper2()
     {
-        GameObject chopper = (GameObject)Instantiate(chopperplayer2, buildmanager.player2StartPoschopper.position, buildmanager.player2StartPoschopper.rotation);
+        GameObject chopper = Instantiate(chopperplayer2, buildmanager.player2StartPoschopper.position, buildmanager.player2StartPoschopper.rotation);
         NetworkServer.Spawn(chopper);
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, buildmanager.player2StartPoschopper.position, buildmanager.player2StartPoschopper.rotation);
+            GameObject flash = Instantiate(SpawnFlash, buildmanager.player2StartPoschopper.position, buildmanager.player2StartPoschopper.rotation);
             NetworkServer.Spawn(flash);
         }
     }
     public void annihilator()
     {
-        GameObject annihilator = (GameObject)Instantiate(Player2annihilator, Startposition.position, Startposition.rotation);
+        GameObject annihilator = Instantiate(Player2annihilator, Startposition.position, Startposition.rotation);
         NetworkServer.Spawn(annihilator);
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
+            GameObject flash = Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
             NetworkServer.Spawn(flash);
         }
     }
 
     public void turretwave()
     {
-        GameObject turret = (GameObject)Instantiate(Player2TurretSpawn, newturret.position + positionOffset, newturret.rotation);
+        GameObject turret = Instantiate(Player2TurretSpawn, newturret.position + positionOffset, newturret.rotation);
         NetworkServer.Spawn(turret);
     }
     //player1 spawns
@@ -427,12 +427,12 @@ public class CarSpawner : NetworkBehaviour
     {
         if (tankprefabplayer1 != null)
         {
-            GameObject tank = (GameObject)Instantiate(tankprefabplayer1, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject tank = Instantiate(tankprefabplayer1, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(tank);
         }
         if (SpawnFlash != null)
         {
-                    GameObject flash = (GameObject)Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
+                    GameObject flash = Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
                     NetworkServer.Spawn(flash);
         }
 
@@ -441,12 +441,12 @@ public class CarSpawner : NetworkBehaviour
     {
         if (Scoutplayer1 != null)
         {
-            GameObject scout = (GameObject)Instantiate(Scoutplayer1, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject scout = Instantiate(Scoutplayer1, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(scout);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject flash = Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(flash);
         }
     }
@@ -454,12 +454,12 @@ public class CarSpawner : NetworkBehaviour
     {
         if (annihilatorplayer1 != null)
         {
-            GameObject annihilator = (GameObject)Instantiate(annihilatorplayer1, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject annihilator = Instantiate(annihilatorplayer1, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(annihilator);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject flash = Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(flash);
         }
     }
@@ -467,36 +467,36 @@ public class CarSpawner : NetworkBehaviour
     {
         if (chopperplayer1 != null)
         {
-            GameObject chopper = (GameObject)Instantiate(chopperplayer1, buildmanager.player1StartPoschopper.position, buildmanager.player1StartPoschopper.rotation);
+            GameObject chopper = Instantiate(chopperplayer1, buildmanager.player1StartPoschopper.position, buildmanager.player1StartPoschopper.rotation);
             NetworkServer.Spawn(chopper);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, buildmanager.player1StartPoschopper.position, buildmanager.player1StartPoschopper.rotation);
+            GameObject flash = Instantiate(SpawnFlash, buildmanager.player1StartPoschopper.position, buildmanager.player1StartPoschopper.rotation);
             NetworkServer.Spawn(flash);
         }
     }
     public void FireNuke()
     {
-        GameObject nuke = (GameObject)Instantiate(nukeplayer1, buildmanager.player1StartNuke.position, buildmanager.player1StartNuke.rotation);
+        GameObject nuke = Instantiate(nukeplayer1, buildmanager.player1StartNuke.position, buildmanager.player1StartNuke.rotation);
         NetworkServer.Spawn(nuke);
 
     }
     public void FireNuke2()
     {
-        GameObject nuke = (GameObject)Instantiate(nukeplayer2, buildmanager.player2StartNuke.position, buildmanager.player2StartNuke.rotation);
+        GameObject nuke = Instantiate(nukeplayer2, buildmanager.player2StartNuke.position, buildmanager.player2StartNuke.rotation);
         NetworkServer.Spawn(nuke);
     }
     public void Spawnjet()
     {
         if (jet1 != null)
         {
-            GameObject jet1s = (GameObject)Instantiate(jet1, airport1.position, airport1.rotation);
+            GameObject jet1s = Instantiate(jet1, airport1.position, airport1.rotation);
             NetworkServer.Spawn(jet1s);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, airport1.position, airport1.rotation);
+            GameObject flash = Instantiate(SpawnFlash, airport1.position, airport1.rotation);
             NetworkServer.Spawn(flash);
         }
     }
@@ -504,12 +504,12 @@ public class CarSpawner : NetworkBehaviour
     {
         if (jet2 != null)
         {
-            GameObject jet = (GameObject)Instantiate(jet2, airport2.position, airport2.rotation);
+            GameObject jet = Instantiate(jet2, airport2.position, airport2.rotation);
             NetworkServer.Spawn(jet);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, airport2.position, airport2.rotation);
+            GameObject flash = Instantiate(SpawnFlash, airport2.position, airport2.rotation);
             NetworkServer.Spawn(flash);
         }
     }
@@ -517,12 +517,12 @@ public class CarSpawner : NetworkBehaviour
     {
         if (juggernaut != null)
         {
-            GameObject jugger = (GameObject)Instantiate(juggernaut, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject jugger = Instantiate(juggernaut, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(jugger);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
+            GameObject flash = Instantiate(SpawnFlash, tankStartPlayer1.position, tankStartPlayer1.rotation);
             NetworkServer.Spawn(flash);
         }
     }
@@ -530,12 +530,12 @@ public class CarSpawner : NetworkBehaviour
     {
         if (juggernaut2 != null)
         {
-            GameObject jugger = (GameObject)Instantiate(juggernaut2, Startposition.position, Startposition.rotation);
+            GameObject jugger = Instantiate(juggernaut2, Startposition.position, Startposition.rotation);
             NetworkServer.Spawn(jugger);
         }
         if (SpawnFlash != null)
         {
-            GameObject flash = (GameObject)Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
+            GameObject flash = Instantiate(SpawnFlash, Startposition.position, Startposition.rotation);
             NetworkServer.Spawn(flash);
         }
     }

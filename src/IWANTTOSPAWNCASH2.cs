@@ -77,7 +77,7 @@ public class IWANTTOSPAWNCASH2 : NetworkBehaviour {
     {
 
 
-        turret = (GameObject)Instantiate(turret, position + positionOffset, rotation);
+        turret = Instantiate(turret, position + positionOffset, rotation);
         NetworkServer.Spawn(turret);
         build1turret = false;
         meh = null;

@@ -269,7 +269,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 	{
 		if (explosion != null)
 		{
-			GameObject effectImp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+			GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
 
 			Destroy(gameObject);
 
@@ -283,7 +283,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 	{
 
 
-		GameObject effectImp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+		GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
 		NetworkServer.Spawn(effectImp);
 		Destroy(gameObject);
 		Destroy(gameObject);
@@ -332,7 +332,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 			if (explosion != null)
 			{
-				GameObject effectImp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -346,7 +346,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 			if (explosion != null)
 			{
-				GameObject effectImp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -359,7 +359,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 			if (explosion != null)
 			{
-				GameObject effectImp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -372,7 +372,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 			if (explosion != null)
 			{
-				GameObject effectImp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -434,7 +434,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 	if (death != null)
 	{
-		GameObject effectImp = (GameObject)Instantiate(death, transform.position, transform.rotation);
+		GameObject effectImp = Instantiate(death, transform.position, transform.rotation);
 		NetworkServer.Spawn(effectImp);
 
 		RpcRespawn();

@@ -106,7 +106,7 @@ public class playercameraswitch : NetworkBehaviour {
     {
         if (shot1 != null)
         {
-            var shot = (GameObject)Instantiate(shot1, gunbarel.position, gunbarel.rotation);
+            var shot = Instantiate(shot1, gunbarel.position, gunbarel.rotation);
             NetworkServer.Spawn(shot);
         }
         RaycastHit hit;
@@ -119,7 +119,7 @@ public class playercameraswitch : NetworkBehaviour {
             }
             if (impactEffect != null)
             {
-                var impact = (GameObject)Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal));
+                var impact = Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal));
                 NetworkServer.Spawn(impact);
             }
 
@@ -134,7 +134,7 @@ public class playercameraswitch : NetworkBehaviour {
     {
         if (muzzleflash != null)
         {
-            var mz = (GameObject)Instantiate(muzzleflash, gunbarel.position, gunbarel.rotation);
+            var mz = Instantiate(muzzleflash, gunbarel.position, gunbarel.rotation);
             NetworkServer.Spawn(mz);
         }
         

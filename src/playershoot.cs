@@ -188,13 +188,13 @@ public class playershoot : NetworkBehaviour {
 
 
 		if(shot1 != null){
-			GameObject Shoot1 = Instantiate (shot1, gunbarel.position, gunbarel.rotation) as GameObject;
+			GameObject Shoot1 = Instantiate (shot1, gunbarel.position, gunbarel.rotation);
 			NetworkServer.Spawn (Shoot1);
 		}
 
 		if (muzzleflash != null)
 		{
-			GameObject MFlash = Instantiate (muzzleflash, gunbarel.position, gunbarel.rotation) as GameObject;
+			GameObject MFlash = Instantiate (muzzleflash, gunbarel.position, gunbarel.rotation);
 			NetworkServer.Spawn (MFlash);
 		}
 
@@ -229,13 +229,13 @@ public class playershoot : NetworkBehaviour {
 
 
 		if(shot1upgrade != null){
-			GameObject Shoot1 = Instantiate (shot1upgrade, gunbarel.position, gunbarel.rotation) as GameObject;
+			GameObject Shoot1 = Instantiate (shot1upgrade, gunbarel.position, gunbarel.rotation);
 			NetworkServer.Spawn (Shoot1);
 		}
 
 		if (muzzleflash != null)
 		{
-			GameObject MFlash = Instantiate (muzzleflash, gunbarel.position, gunbarel.rotation) as GameObject;
+			GameObject MFlash = Instantiate (muzzleflash, gunbarel.position, gunbarel.rotation);
 			NetworkServer.Spawn (MFlash);
 		}
 
@@ -276,14 +276,14 @@ public class playershoot : NetworkBehaviour {
 
 
 		if(rocketshot1 != null){
-			GameObject Shoot1 = Instantiate (rocketshot1, gunbarel3.position, gunbarel3.rotation) as GameObject;
+			GameObject Shoot1 = Instantiate (rocketshot1, gunbarel3.position, gunbarel3.rotation);
 			NetworkServer.Spawn (Shoot1);
 		}
 
 
 		if (rocketmuzzleflash != null)
 		{
-			GameObject MFlash = Instantiate (rocketmuzzleflash, gunbarel3.position, gunbarel3.rotation) as GameObject;
+			GameObject MFlash = Instantiate (rocketmuzzleflash, gunbarel3.position, gunbarel3.rotation);
 			NetworkServer.Spawn (MFlash);
 		}
 

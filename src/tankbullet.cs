@@ -37,7 +37,7 @@ public class tankbullet : MonoBehaviour {
 	
 	void hitTarget()
 	{
-		GameObject effectIns = (GameObject)Instantiate (impactEffect, transform.position, transform.rotation);
+		GameObject effectIns = Instantiate (impactEffect, transform.position, transform.rotation);
 		Destroy (gameObject);
 		Damage (target);
 	}

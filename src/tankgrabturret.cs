@@ -42,7 +42,7 @@ public class tankgrabturret : NetworkBehaviour {
 		
 	[Command]
 	public void CmdSpawnturret(){
-		GameObject spawned = Instantiate (turret, meh.position + positionOffset, meh.rotation) as GameObject;
+		GameObject spawned = Instantiate (turret, meh.position + positionOffset, meh.rotation);
 		NetworkServer.Spawn (spawned);
 		Bdown = false;
 	}

@@ -82,7 +82,7 @@ public class tankturret : MonoBehaviour {
 		
 	}
 	void shoot(){
-		GameObject bulletGO = (GameObject)Instantiate (bulletprefab, firepoint.position, firepoint.rotation);
+		GameObject bulletGO = Instantiate (bulletprefab, firepoint.position, firepoint.rotation);
 		TurretBullet bullet = bulletGO.GetComponent<TurretBullet> ();
 		
 		if (bullet != null) {

@@ -24,7 +24,7 @@ public class turretspawn : NetworkBehaviour
     [Command]
     public void CmdSpawnturret()
     {
-        GameObject spawned = (GameObject)Instantiate(turret, transform.position, transform.rotation);
+        GameObject spawned = Instantiate(turret, transform.position, transform.rotation);
         NetworkServer.Spawn(spawned);
     }
 }
