@@ -31,7 +31,7 @@ public class TurretBullet : MonoBehaviour {
     }
     void hitTarget()
     {
-       GameObject effectIns  = Instantiate(impactEffect, transform.position, transform.rotation);
+       Instantiate(impactEffect, transform.position, transform.rotation);
         Destroy(gameObject);
         Damage(target);
     }

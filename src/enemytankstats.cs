@@ -269,7 +269,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 	{
 		if (explosion != null)
 		{
-			GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
+			Instantiate(explosion, transform.position, transform.rotation);
 
 			Destroy(gameObject);
 
@@ -320,19 +320,16 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 	{
 
 
-		whatcolorami whatcolorami = GetComponent<whatcolorami>();
-
-
-		int l = whatcolorami.Iamplayer;
+		int playerNumber = GetComponent<whatcolorami>().Iamplayer;
 
 
 
-		if (l == 1)
+		if (playerNumber == 1)
 		{
 
 			if (explosion != null)
 			{
-				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -341,12 +338,12 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 
 		}
 
-		if (l == 2)
+		if (playerNumber == 2)
 		{
 
 			if (explosion != null)
 			{
-				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -354,12 +351,12 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 			Rpcdeadmsg();
 		}
 
-		if (l == 3)
+		if (playerNumber == 3)
 		{
 
 			if (explosion != null)
 			{
-				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 
@@ -367,12 +364,12 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 			Rpcdeadmsg();
 		}
 
-		if (l == 4)
+		if (playerNumber == 4)
 		{
 
 			if (explosion != null)
 			{
-				GameObject effectImp = Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 
 			}
 

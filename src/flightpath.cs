@@ -56,13 +56,7 @@ public class flightpath : NetworkBehaviour
 		route = buildmanager.random1;
 
 
-		helicopterShooting helicoptershoot = GetComponent<helicopterShooting>();
-
-
-		Transform target2 = helicoptershoot.target;
-
-
-		spotted = target2;
+		spotted = GetComponent<helicopterShooting>().target;
 
 
 		// With a spotted target the aircraft hovers in place, leaving aiming to
@@ -76,8 +70,6 @@ public class flightpath : NetworkBehaviour
 		{
 			GetNextWaypoint();
 		}
-
-		float step = rotatespeed * Time.deltaTime;
 
 		Vector3 targetDir = target.position - transform.position;
 

@@ -23,9 +23,7 @@ public class gunupgrade : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        whatcolorami c = GetComponent<whatcolorami>();
-        int x = c.Iamplayer;
-        player = x;
+        player = GetComponent<whatcolorami>().Iamplayer;
 
         // Players 1 and 3 read upgrademaingun, and players 2 and 4 read upgrademaingun2. Any other
         // player number plays nothing.

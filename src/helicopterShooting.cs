@@ -129,8 +129,8 @@ public class helicopterShooting : MonoBehaviour
     {
         
         
-        GameObject bullet = Instantiate(shot1, firepoint.position, firepoint.rotation);
-        GameObject bullet2 = Instantiate(shot1, firepoint2.position, firepoint2.rotation);
+        Instantiate(shot1, firepoint.position, firepoint.rotation);
+        Instantiate(shot1, firepoint2.position, firepoint2.rotation);
         RaycastHit hit;
 
 
@@ -146,7 +146,7 @@ public class helicopterShooting : MonoBehaviour
                 Enemytankstats.takeDamage(damage);
             }
 
-            GameObject impactObject = Instantiate(impactEffect,hit.point,Quaternion.LookRotation(hit.normal));
+            Instantiate(impactEffect,hit.point,Quaternion.LookRotation(hit.normal));
             audioSource = GetComponent<AudioSource>();
             audioSource.PlayOneShot(LaserShot, 0.7f);
 

@@ -15,9 +15,7 @@ public class hpbarupdate : MonoBehaviour
 
     void Update()
     {
-        enemytankstats c = GetComponent<enemytankstats>();
-        int x = c.myhealth;
-        mynewhp = x;
+        mynewhp = GetComponent<enemytankstats>().myhealth;
 
 
         healthBar.sizeDelta = new Vector2(mynewhp, healthBar.sizeDelta.y);

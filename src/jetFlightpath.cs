@@ -304,8 +304,8 @@ public class jetFlightpath : NetworkBehaviour {
     }
     void shoot()
     {
-        GameObject shot = Instantiate(shot1, firepoint.position, firepoint.rotation);
-        GameObject shot2 = Instantiate(shot1, firepoint2.position, firepoint2.rotation);
+        Instantiate(shot1, firepoint.position, firepoint.rotation);
+        Instantiate(shot1, firepoint2.position, firepoint2.rotation);
         RaycastHit hit;
         if (Physics.Raycast(partToRotate.transform.position, partToRotate.transform.forward, out hit, FireRange))
         {

@@ -61,7 +61,6 @@ public class launchnuke : NetworkBehaviour
             GetNextWaypoint();
         }
         
-        float step = rotatespeed * Time.deltaTime; 
         Vector3 targetDir = target.position - transform.position;
         Quaternion targetRot = Quaternion.LookRotation(targetDir); 
         transform.rotation = targetRot;

@@ -126,9 +126,7 @@ public class playercontrols : NetworkBehaviour {
 		
 		buildmanager = Buildmanager.instance;
 
-		whatcolorami setPlayer = GetComponent<whatcolorami> ();
-		int mee = setPlayer.Iamplayer;
-		player = mee;
+		player = GetComponent<whatcolorami> ().Iamplayer;
 
 		audioSource = GetComponent<AudioSource> ();
 }
@@ -139,16 +137,10 @@ public class playercontrols : NetworkBehaviour {
 			return;
 		}
 
-			whatcolorami setPlayer = GetComponent<whatcolorami> ();
-			int thing = setPlayer.Iamplayer;
-			player = thing;
+			player = GetComponent<whatcolorami> ().Iamplayer;
 
 
-			whatcolorami setPlayer1 = GetComponent<whatcolorami> ();
-			int thing1 = setPlayer1.Iamplayer;
-
-
-			if (thing1 == 1 || thing1 == 3) {
+			if (player == 1 || player == 3) {
 				cash = buildmanager.player1Cash;
 				tankamount = buildmanager.tankamount;
 				tankAmountText.text = tankamount.ToString ();
@@ -156,7 +148,7 @@ public class playercontrols : NetworkBehaviour {
 				scoutAmountText.text = scoutamount.ToString ();
 			}
 
-			if (thing1 == 2 || thing1 == 4) {
+			if (player == 2 || player == 4) {
 				cash = buildmanager.player2Cash;
 				tankamount = buildmanager.tankamount2;
 				tankAmountText.text = tankamount.ToString ();
@@ -177,14 +169,9 @@ public class playercontrols : NetworkBehaviour {
 		buildmanager = Buildmanager.instance;
 
 		//Sets the hud depending of the players
-		whatcolorami setPlayer = GetComponent<whatcolorami> ();
-		int thing = setPlayer.Iamplayer;
-		player = thing;
+		player = GetComponent<whatcolorami> ().Iamplayer;
 
-		whatcolorami setPlayer1 = GetComponent<whatcolorami> ();
-		int thing1 = setPlayer1.Iamplayer;
-
-		if (thing1 == 1 || thing1 == 3) {
+		if (player == 1 || player == 3) {
 			turret = buildmanager.turret1;
 			tankprefabplayer1 = buildmanager.player1TankPrefab;
 			Scoutplayer1 = buildmanager.player1ScoutPrefab;
@@ -192,7 +179,7 @@ public class playercontrols : NetworkBehaviour {
 
 		}
 
-		if (thing1 == 2 || thing1 == 4) {
+		if (player == 2 || player == 4) {
 			turret = buildmanager.turret2;
 			tankprefabplayer1 = buildmanager.Player2TankPrefab;
 			Scoutplayer1 = buildmanager.player2ScoutPrefab;
@@ -275,10 +262,9 @@ public class playercontrols : NetworkBehaviour {
 
 		private void OnTriggerStay(Collider other){
 
-		whatcolorami setPlayer2 = GetComponent<whatcolorami> ();
-		int thing2 = setPlayer2.Iamplayer;
+		int playerNumber = GetComponent<whatcolorami> ().Iamplayer;
 
-		if (thing2 == 1 || thing2 == 3) {
+		if (playerNumber == 1 || playerNumber == 3) {
 
 				if (other.tag == "turretblockbase1" && buildmanager.player1Cash >= turrectCost) {
 
@@ -303,7 +289,7 @@ public class playercontrols : NetworkBehaviour {
 
 		//another player
 
-		if (thing2 == 2 || thing2 == 4) {
+		if (playerNumber == 2 || playerNumber == 4) {
 
 			if (other.tag == "turretblock2" && buildmanager.player2Cash >= turrectCost) {
 

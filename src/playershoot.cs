@@ -85,9 +85,7 @@ public class playershoot : NetworkBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		whatcolorami whatcolorami = GetComponent<whatcolorami> ();
-		int playernumb = whatcolorami.Iamplayer;
-		player = playernumb;
+		player = GetComponent<whatcolorami> ().Iamplayer;
 		shot1 = gunshot1refrence;
 		LaserShot = buildmanager.LaserShot;
 		impactEffect = impactEffectRefrence;

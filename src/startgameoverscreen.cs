@@ -57,7 +57,7 @@ public class startgameoverscreen : MonoBehaviour {
 
 	public void startfireworks(){
 	
-		GameObject Fireworks = Instantiate (fireworks2, transform.position, Quaternion.Euler(-90f, 0f, 0f));
+		Instantiate (fireworks2, transform.position, Quaternion.Euler(-90f, 0f, 0f));
 
 	}
 }

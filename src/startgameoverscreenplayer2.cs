@@ -56,7 +56,7 @@ public class Startgameoverscreenplayer2 : MonoBehaviour {
 
 	public void startfireworks(){
 
-		GameObject Fireworks = Instantiate (fireworks2, transform.position, Quaternion.Euler(-90f, 0f, 0f));
+		Instantiate (fireworks2, transform.position, Quaternion.Euler(-90f, 0f, 0f));
 
 	}
 }

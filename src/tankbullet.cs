@@ -37,7 +37,7 @@ public class tankbullet : MonoBehaviour {
 	
 	void hitTarget()
 	{
-		GameObject effectIns = Instantiate (impactEffect, transform.position, transform.rotation);
+		Instantiate (impactEffect, transform.position, transform.rotation);
 		Destroy (gameObject);
 		Damage (target);
 	}

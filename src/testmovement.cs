@@ -90,9 +90,7 @@ public class testmovement : NetworkBehaviour
     public void Update()
     {
 
-        whatcolorami c = GetComponent<whatcolorami>();
-        int x = c.Iamplayer;
-        team = x;
+        team = GetComponent<whatcolorami>().Iamplayer;
 
         buildmanager.ImOnTeam = team;
 
@@ -171,8 +169,7 @@ public class testmovement : NetworkBehaviour
             Cursor.lockState = CursorLockMode.None;
         }
 
-        enemytankstats d = GetComponent<enemytankstats>();
-        myhp = d.myhealth;
+        myhp = GetComponent<enemytankstats>().myhealth;
 
         hpbar.fillAmount = myhp / 200f;
         RunBar.fillAmount = runtimer / startrunt;

@@ -138,22 +138,22 @@ public class turretinfo : MonoBehaviour {
             lineRenderer.SetPosition(0, firepoint.position);
             lineRenderer.SetPosition(1, target.position + laserpositionOffset);
 
-            GameObject effectIns = Instantiate(impactEffect, target.position + laserpositionOffset, target.rotation);
+            Instantiate(impactEffect, target.position + laserpositionOffset, target.rotation);
         }
     }
 
     void shoot()
     {
         if (amIscout == true) {
-            GameObject bulletGo = Instantiate(scoutshot1, firepoint.position, firepoint.rotation);
+            Instantiate(scoutshot1, firepoint.position, firepoint.rotation);
         }
         if (amITank == true)
         {
-            GameObject bulletGo = Instantiate(tankshot1, firepoint.position, firepoint.rotation);
+            Instantiate(tankshot1, firepoint.position, firepoint.rotation);
         }
         if (amITurret == true)
         {
-             GameObject bulletGo = Instantiate(turretshot1, partToRotate.position, partToRotate.rotation);
+             Instantiate(turretshot1, partToRotate.position, partToRotate.rotation);
         }
         RaycastHit hit;
         if (Physics.Raycast(partToRotate.transform.position, partToRotate.transform.forward, out hit, Range)) {
@@ -165,11 +165,11 @@ public class turretinfo : MonoBehaviour {
             }
             if (impact <= 0)
             {
-                GameObject effectIns = Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal));
+                Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal));
                 impact = 2f;
             }
         }
-        GameObject muzzfilashfeck = Instantiate(muzzprefab, firepoint.position, firepoint.rotation);
+        Instantiate(muzzprefab, firepoint.position, firepoint.rotation);
         if (amIFF == false) {
             audioSource = GetComponent<AudioSource>();
             audioSource.PlayOneShot(LaserShot, 0.7f);
