@@ -35,7 +35,7 @@ public class CamLook : NetworkBehaviour {
 		//turns off mouse camera script turned off when console is up
 		if (Input.GetKeyDown("b"))
 		{
-			buildmanager.resume++; ;
+			buildmanager.resume++;
 		}
 
 		if (buildmanager.resume == 1)

@@ -127,7 +127,7 @@ public class testmovement : NetworkBehaviour
             escUI.SetActive(true);
         }
 
-        float ammo1 = transform.rotation.eulerAngles.y;
+        float yaw = transform.rotation.eulerAngles.y;
         if (Input.GetKey(KeyCode.A))
         {
             legsRot -= 1f;
@@ -146,7 +146,7 @@ public class testmovement : NetworkBehaviour
             legsRot -= 1f;
         }
         legsRot = Mathf.Clamp(legsRot, minX, maxX);
-        legsRotate.transform.rotation = Quaternion.Slerp(legsRotate.transform.rotation, Quaternion.Euler(0, ammo1 + legsRot, 0), 2 * Time.deltaTime);
+        legsRotate.transform.rotation = Quaternion.Slerp(legsRotate.transform.rotation, Quaternion.Euler(0, yaw + legsRot, 0), 2 * Time.deltaTime);
 
 
 
@@ -220,9 +220,9 @@ public class testmovement : NetworkBehaviour
     }
     public void Moveme()
     {
-        Vector3 newV3 = new Vector3(0, localRigidbody.velocity.y, 0);
+        Vector3 gravity = new Vector3(0, localRigidbody.velocity.y, 0);
         localRigidbody.velocity = moveDirection * walkspeed * Time.deltaTime;
-        localRigidbody.velocity += newV3;
+        localRigidbody.velocity += gravity;
     }
     private void MoveCamera()
     {

@@ -57,22 +57,22 @@ public class turretinfo : MonoBehaviour {
     {
         GameObject[] enemies = GameObject.FindGameObjectsWithTag(enemyTag);
         float shortestdistance = Mathf.Infinity;
-        GameObject nen = null;
+        GameObject nearestEnemy = null;
         foreach (GameObject enemy in enemies)
         {
             float distancetoenemy = Vector3.Distance(transform.position, enemy.transform.position);
             if (distancetoenemy < shortestdistance)
             {
                 shortestdistance = distancetoenemy;
-                nen = enemy;
+                nearestEnemy = enemy;
             }
 
             
         }
         
-        if (nen != null && shortestdistance <= Range)
+        if (nearestEnemy != null && shortestdistance <= Range)
         {
-            target = nen.transform;
+            target = nearestEnemy.transform;
         }
         else {
             target = null;
@@ -101,11 +101,11 @@ public class turretinfo : MonoBehaviour {
             if (Physics.Raycast(partToRotate.transform.position, partToRotate.transform.forward, out Hitter, Range))
             {
                     
-                    enemytankstats target = Hitter.transform.GetComponent<enemytankstats>();
-                    if (target != null) {
+                    enemytankstats enemyStats = Hitter.transform.GetComponent<enemytankstats>();
+                    if (enemyStats != null) {
                         if(Hitter.transform.tag == enemyTag) {
                             shoot();
-                            if (target != null && amIFF == true)
+                            if (enemyStats != null && amIFF == true)
                             {
                             if (lineRenderer.enabled == false)
                             {
@@ -115,10 +115,10 @@ public class turretinfo : MonoBehaviour {
                             }
                         }
                     else {
-                            target = null;
+                            enemyStats = null;
                         }
                     }
-                    if (target == null && amIFF == true && lineRenderer.enabled == true)
+                    if (enemyStats == null && amIFF == true && lineRenderer.enabled == true)
                     {
                         lineRenderer.enabled = false;
                     }
@@ -158,10 +158,10 @@ public class turretinfo : MonoBehaviour {
         RaycastHit hit;
         if (Physics.Raycast(partToRotate.transform.position, partToRotate.transform.forward, out hit, Range)) {
 
-            enemytankstats target = hit.transform.GetComponent<enemytankstats>();
-            if(target != null)
+            enemytankstats enemyStats = hit.transform.GetComponent<enemytankstats>();
+            if(enemyStats != null)
             {
-                target.takeDamage(damage);
+                enemyStats.takeDamage(damage);
             }
             if (impact <= 0)
             {
