@@ -26,7 +26,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 	/// </summary>
 	public const int maxhealth = 200;
 	[SyncVar(hook = "OnChangeHealth")]
-	public int health = 200;
+	public int health = maxhealth;
 
 	
 	/// <summary>
@@ -35,7 +35,7 @@ public class enemytankstats : NetworkBehaviour //respawn player death msg
 	/// </summary>
 	public float healRate = 5f;
 
-	public int myhealth = 200;
+	public int myhealth = maxhealth;
 	public RectTransform healthBar;
 
 	[Header("Respawn positions")]

@@ -171,7 +171,7 @@ public class testmovement : NetworkBehaviour
 
         myhp = GetComponent<enemytankstats>().myhealth;
 
-        hpbar.fillAmount = myhp / 200f;
+        hpbar.fillAmount = myhp / enemytankstats.maxhealth;
         RunBar.fillAmount = runtimer / startrunt;
 
         if (Input.GetKey(KeyCode.LeftShift) && run == 0)
@@ -186,7 +186,7 @@ public class testmovement : NetworkBehaviour
         else
         {
             walkspeed = 400f;
-            if (runtimer < 5f && rechargeRun <= 0)
+            if (runtimer < startrunt && rechargeRun <= 0)
             {
                 runtimer += Time.deltaTime;
             }
