@@ -1,6 +1,4 @@
 using UnityEngine;
 
 public class doIhaveAbuilding : MonoBehaviour {
-	public doIhaveAbuilding() {
-	}
 }
